@@ -1,0 +1,24 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class WheelOption
+{
+	public string name;
+	public GameObject wheelsFront;
+	public GameObject wheelsBack;
+	public GameObject wheelsHubFront;
+	public GameObject wheelsHubBack;
+	public Texture2D wheelsAO;
+	/// <summary>
+	/// A value of -1 appears to mean that no ID is assigned.
+	/// </summary>
+	public int wheelsFrontHubID = -1;
+	public int wheelsFrontAID = -1;
+	public int wheelsFrontBID = -1;
+	public int wheelsBackHubID = -1;
+	public int wheelsBackAID = -1;
+	public int wheelsBackBID = -1;
+	public int wheelCoordID;
+	public string title;
+}
