@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using UnityStandardAssets.ImageEffects;
 
 
 [System.Serializable]

@@ -1,0 +1,11 @@
+using System;
+
+/// <summary>
+/// Languages the texts are kept in.
+/// </summary>
+public enum Language
+{
+	en,
+	cn,
+	de
+}
