@@ -149,6 +149,11 @@ namespace UnityEngine
 			return null;
 		}
 
+		public Component[] GetComponents(Type type)
+		{
+			return components.FindAll(c => c && type.IsInstanceOfType(c)).ToArray();
+		}
+
 		public Component[] GetComponentsInChildren(Type type)
 		{
 			List<Component> found = new List<Component>();

@@ -105,6 +105,19 @@ namespace UnityEngine
 		{
 			return true;
 		}
+
+		/// <summary>The name and every property, for the host.</summary>
+		public override string ToString()
+		{
+			List<string> values = new List<string>();
+			foreach (KeyValuePair<string, Color> p in colors)
+				values.Add(p.Key + " " + p.Value);
+			foreach (KeyValuePair<string, float> p in floats)
+				values.Add(p.Key + " " + p.Value.ToString("F3", System.Globalization.CultureInfo.InvariantCulture));
+			foreach (KeyValuePair<string, Texture> p in textures)
+				values.Add(p.Key + " " + (p.Value ? p.Value.name : "none"));
+			return name + ": " + string.Join(", ", values);
+		}
 	}
 
 	public class Texture : Object
