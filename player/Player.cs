@@ -176,7 +176,7 @@ public class Player
 
 	static void ShowObject(StringBuilder s, GameObject go)
 	{
-		s.AppendLine("object " + go.name + ": active " + go.activeSelf + (go.activeInHierarchy ? "" : " (parent inactive)")
+		s.AppendLine("object " + go.name + ": active " + go.activeSelf + (go.activeSelf && !go.activeInHierarchy ? " (parent inactive)" : "")
 			+ ", position " + go.transform.position + ", rotation " + go.transform.eulerAngles
 			+ ", components " + string.Join(", ", go.GetComponents(typeof(Component)).Select(c => c.GetType().Name)));
 		foreach (Behaviour b in go.GetComponents(typeof(Behaviour)))
