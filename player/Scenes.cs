@@ -116,7 +116,7 @@ public static class Scenes
 		go.tag = "GetStarted";
 		GetStarted gs = Welcome(go, false, options);
 		gs.buttonSound = Sound("buttonSound", 0.2f);
-		gs.backgroundPlane = Drawn("backgroundPlane", Vector3.zero, Paint("backgroundPlane", Color.white));
+		gs.backgroundPlane = Drawn("backgroundPlane", Vector3.zero, Paint("webcam", Color.white));
 	}
 
 	static void BuildMain(SceneOptions options)
