@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using Xunit;
 
@@ -49,5 +50,68 @@ public class RuleTests
 		Assert.Equal(colours.caliperCount, colours.CaliperColourNames().Length);
 		Assert.Equal("Polished", colours.CaliperColourNames()[4]);
 		Assert.Equal(colours.CaliperPolished, colours.CaliperColours()[4]);
+	}
+
+	[Fact]
+	public void FontFitsOneLineOrWrappedAndTheStyleKeepsItsSize()
+	{
+		Engine.Reset();
+		ScreenInformation si = new GameObject("si").AddComponent<ScreenInformation>();
+		GUIStyle style = new GUIStyle { fontSize = 7 };
+		// A glyph is 0.6 x the size wide: five fit 60 wide up to size 20.
+		Assert.Equal(20f, si.CalculateIdealMaximumFontSize(style, new GUIContent("ABCDE"), 60, 100, true));
+		// Wrapped, "ABCDE ABCDE" takes two lines of 1.2 x the size in 50 high: size 20.
+		Assert.Equal(20f, si.CalculateIdealMaximumFontSize(style, new GUIContent("ABCDE ABCDE"), 60, 50, false));
+		Assert.Equal(7, style.fontSize);
+	}
+
+	[Fact]
+	public void EveryButtonCellHasItsCoords()
+	{
+		using (Session s = new Session())
+		{
+			DorroTorUI ui = Session.Find<GameObject>("DorroTorUI").GetComponent<DorroTorUI>();
+			foreach (Button b in Enum.GetValues(typeof(Button)))
+			{
+				Rect byIndex = ui.GetCoords((int)b), byName = ui.GetCoords(b.ToString());
+				Assert.Equal((byName.x, byName.y, byName.width, byName.height), (byIndex.x, byIndex.y, byIndex.width, byIndex.height));
+				Assert.True(byIndex.width > 0, b.ToString());
+			}
+			Assert.DoesNotContain("Incorrect coords type.", s.Output);
+		}
+	}
+
+	[Fact]
+	public void NavigationKeepsItsLimitsAndLeavesAPaintSwipeAlone()
+	{
+		using (Session s = new Session())
+		{
+			Transform camera = Session.Find<GameObject>("ARCamera").transform;
+			Vector3 car = Session.Find<GameObject>("car").transform.position;
+			s.Run("click 555 57", "wait 1.5", "drag 500 100 500 700");
+			Assert.Equal(80f, camera.eulerAngles.x, 2);
+			s.Run("scroll 20");
+			Assert.Equal(1.5f, Vector3.Distance(camera.position, car), 3);
+			s.Run("scroll -20");
+			Assert.Equal(10f, Vector3.Distance(camera.position, car), 3);
+
+			Vector3 before = camera.position;
+			s.Run("click 50 716", "wait 1", "click 75 556", "wait 1.5", "drag 350 740 350 640", "wait 1", "click 43 634", "wait 0.1");
+			Assert.Equal(before, camera.position);
+			Assert.True(s.Shows("ONYX"));
+		}
+	}
+
+	[Fact]
+	public void APickDuringABlendEndsOnTheLaterPaint()
+	{
+		using (Session s = new Session())
+		{
+			s.Run("click 50 716", "wait 1", "click 75 556", "wait 1.5", "click 264 634", "wait 0.3", "click 231 712", "wait 1.5");
+			DorroTorColour colours = new DorroTorColour();
+			Assert.Equal(colours.ExteriorPaints()[1].diffuse, Session.Find<Material>("DorroTorPaint").color);
+			Assert.Equal(colours.ExteriorPaints()[1].diffuse * 0.5f, Session.Find<Material>("mirror").GetColor("_ReflectColor"));
+			Assert.True(s.Shows("BOURBON"));
+		}
 	}
 }
