@@ -6,6 +6,7 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using UnityEngine;
+using UnityStandardAssets.ImageEffects;
 
 public class Player
 {
@@ -198,7 +199,9 @@ public class Player
 					s.AppendLine("  animation doors: playing " + doors.enabled + ", time " + doors.normalizedTime.ToString("F2", CultureInfo.InvariantCulture));
 			}
 			if (!(b is Camera || b is AudioSource || b is Animation))
-				s.AppendLine("  " + b.GetType().Name + ": enabled " + b.enabled);
+				s.AppendLine("  " + b.GetType().Name + ": enabled " + b.enabled
+					+ (b is Blur ? ", blurSize " + ((Blur)b).blurSize.ToString("F2", CultureInfo.InvariantCulture) : "")
+					+ (b is Tracking ? ", track " + ((Tracking)b).track : ""));
 		}
 		Renderer r = go.GetComponent<Renderer>();
 		if (r == null)

@@ -140,12 +140,18 @@ public static class Scenes
 		ui.mode_toggler = Art("mode_toggler");
 
 		// Paint and the materials that follow it.
-		ui.DorroTorPaint = Paint("DorroTorPaint", Color.white);
+		// The paint asset holds Ventura Orange, which quitting puts back.
+		CarPaintSettings orange = new DorroTorColour().ExteriorPaints()[9];
+		ui.DorroTorPaint = Paint("DorroTorPaint", orange.diffuse);
 		ui.DorroTorPaint.shader.name = "CarPaint";
-		ui.DorroTorPaint.SetColor("_SpecColor", Color.white);
-		ui.DorroTorPaint.SetColor("_paintColor2", Color.white);
-		foreach (string property in new[] { "_Shininess", "_Gloss", "_Reflection", "_FrezPow", "_FrezFalloff", "_MainBlend" })
-			ui.DorroTorPaint.SetFloat(property, 1f);
+		ui.DorroTorPaint.SetColor("_SpecColor", orange.spec);
+		ui.DorroTorPaint.SetColor("_paintColor2", orange.flake);
+		ui.DorroTorPaint.SetFloat("_Shininess", orange.shininess);
+		ui.DorroTorPaint.SetFloat("_Gloss", orange.gloss);
+		ui.DorroTorPaint.SetFloat("_Reflection", orange.reflpow);
+		ui.DorroTorPaint.SetFloat("_FrezPow", orange.frezpow);
+		ui.DorroTorPaint.SetFloat("_FrezFalloff", orange.frezfall);
+		ui.DorroTorPaint.SetFloat("_MainBlend", orange.blend);
 		ui.PaintAO = Art("PaintAO");
 		ui.mirror = Paint("mirror", Color.white);
 		ui.mirror.SetColor("_ReflectColor", Color.white);

@@ -180,7 +180,7 @@ public partial class DorroTorUI : MonoBehaviour
 		var interiors = new int[] {1,6,5,8,3,4,8,9,9,2,2};
 		// Keep this array in the same order as the paint ids; it names the reflection cubemap for
 		// each paint.
-		var reflect = new string[] {"'red","bourbon","yellow","bladeSilver","mantisGreen","white","grey","onyx","blue","orange","onyx"};
+		var reflect = new string[] {"red","bourbon","yellow","bladeSilver","mantisGreen","white","grey","onyx","blue","orange","onyx"};
 		
 		// Texture names are built from the interior index, so paints that share an interior load
 		// the same stitching files.
@@ -194,7 +194,7 @@ public partial class DorroTorUI : MonoBehaviour
 		if(DorroTorDoorTrim) DorroTorDoorTrim.renderer.sharedMaterial.mainTexture = txtT;
 		if(DorroTorSeat) DorroTorSeat.renderer.sharedMaterial.mainTexture = txtS;
 		if(DorroTorSteeringWheel) DorroTorSteeringWheel.renderer.sharedMaterial.mainTexture = txtH;
-		if(mirror) mirror.SetTexture("_Cube", lastMirror);
+		if(mirror) mirror.SetTexture("_Cube", txtR);
 		
 		// A previous texture is destroyed only if one was tracked, and only then is the new one
 		// recorded.
@@ -381,25 +381,25 @@ public partial class DorroTorUI : MonoBehaviour
 			{
 				buttonSound.Play();
 				SetDisplayTitle("LOADING...",20,true);
-				StartCoroutine(ShowWebView("http://retailers.showroom.example"));
+				StartCoroutine(new ae("http://retailers.showroom.example", this).GetEnumerator());
 			}
 			if(GUI.Button(infoRegisterRect,string.Empty,invisible))
 			{
 				buttonSound.Play();
 				SetDisplayTitle("LOADING...",20,true);
-				StartCoroutine(ShowWebView("https://interest.showroom.example/interest_form_a"));
+				StartCoroutine(new ae("https://interest.showroom.example/interest_form_a", this).GetEnumerator());
 			}
 			if(GUI.Button(infoComRect,string.Empty,invisible))
 			{
 				buttonSound.Play();
 				SetDisplayTitle("LOADING...",20,true);
-				StartCoroutine(ShowWebView("http://cars.showroom.example"));
+				StartCoroutine(new ae("http://cars.showroom.example", this).GetEnumerator());
 			}
 			if(GUI.Button(infoTCRect,string.Empty,invisible))
 			{
 				buttonSound.Play();
 				SetDisplayTitle("LOADING...",20,true);
-				StartCoroutine(ShowWebView("http://cars.showroom.example/terms-and-conditions.html"));
+				StartCoroutine(new ae("http://cars.showroom.example/terms-and-conditions.html", this).GetEnumerator());
 			}
 		}
 		

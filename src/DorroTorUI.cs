@@ -115,8 +115,9 @@ public partial class DorroTorUI : MonoBehaviour
 		}
 		
 		// This fixes which radial slot each Discover category uses: x-ray is A, paint B, wheels C,
-		// calipers D, trim E and carbon F. The drawing and the return animations below read these
-		// rects, so changing a slot here moves both the icon and its click area.
+		// calipers D, trim E, carbon F, doors G and airflow H. The drawing and the return
+		// animations below read these rects, so changing a slot here moves both the icon and its
+		// click area.
 		if (dorrotorMenuMode == DorrotorMenuMode.Discover)
 		{
 			dorrotorPaintRect = dorrotorButtonB;
@@ -125,11 +126,13 @@ public partial class DorroTorUI : MonoBehaviour
 			dorrotorXrayRect = dorrotorButtonA;
 			dorrotorTrimRect = dorrotorButtonE;
 			dorrotorCarbonRect = dorrotorButtonF;
+			dorrotorDoorsRect = dorrotorButtonG;
+			dorrotorAirflowRect = dorrotorButtonH;
 			
 			if (dorrotorDiscoverMode == DorrotorDiscoverMode.None)
 			{
 				nodeStart = 1;
-				nodeCount = 6;
+				nodeCount = 8;
 			}
 			else if (dorrotorDiscoverMode == DorrotorDiscoverMode.Paint)
 			{
@@ -258,6 +261,34 @@ public partial class DorroTorUI : MonoBehaviour
 					if (xrayModeOn)
 						SetDisplayTitle("X-RAY");
 					airflowModeOn = false;
+					if (openDoors)
+						StartCoroutine(OpenDoors());
+					buttonSound.Play();
+				}
+				
+				DrawTextureWithTexCoordsColor(LerpRect(dorrotorDoorsRect, dorrotorDoorsRect, dorrotorMenuExploreDoorsTime), buttonTextures, GetCoords("ButtonGrey"), Color.Lerp(new Color(1, 1, 1, 0), new Color(1, 1, 1, 1), (1 - dorrotorMenuExploreDoorsTime)), true);
+				DrawTextureWithTexCoordsColor(LerpRect(dorrotorDoorsRect, dorrotorDoorsRect, dorrotorMenuExploreDoorsTime), buttonTextures, GetCoords("ButtonWhite"), Color.Lerp(new Color(1, 1, 1, 0), new Color(1, 1, 1, 1), dorrotorMenuExploreDoorsTime), true);	
+				DrawTextureWithTexCoordsColor(LerpRect(dorrotorDoorsRect, dorrotorDoorsRect, dorrotorMenuExploreDoorsTime), buttonTextures, GetCoords("Doors"), Color.Lerp(new Color(1, 1, 1, 1), new Color(0, 0, 0, 1), dorrotorMenuExploreDoorsTime));
+				
+				if (GUI.Button(LerpRect(dorrotorDoorsRect, dorrotorDoorsRect, dorrotorMenuExploreDoorsTime), "", invisible))
+				{
+					// The doors toggle opens or closes them; it sets no title.
+					StartCoroutine(OpenDoors());
+					buttonSound.Play();
+				}
+				
+				DrawTextureWithTexCoordsColor(LerpRect(dorrotorAirflowRect, dorrotorAirflowRect, dorrotorMenuExploreAirflowTime), buttonTextures, GetCoords("ButtonGrey"), Color.Lerp(new Color(1, 1, 1, 0), new Color(1, 1, 1, 1), (1 - dorrotorMenuExploreAirflowTime)), true);
+				DrawTextureWithTexCoordsColor(LerpRect(dorrotorAirflowRect, dorrotorAirflowRect, dorrotorMenuExploreAirflowTime), buttonTextures, GetCoords("ButtonWhite"), Color.Lerp(new Color(1, 1, 1, 0), new Color(1, 1, 1, 1), dorrotorMenuExploreAirflowTime), true);	
+				DrawTextureWithTexCoordsColor(LerpRect(dorrotorAirflowRect, dorrotorAirflowRect, dorrotorMenuExploreAirflowTime), buttonTextures, GetCoords("Airflow"), Color.Lerp(new Color(1, 1, 1, 1), new Color(0, 0, 0, 1), dorrotorMenuExploreAirflowTime));
+				
+				if (GUI.Button(LerpRect(dorrotorAirflowRect, dorrotorAirflowRect, dorrotorMenuExploreAirflowTime), "", invisible))
+				{
+					// Airflow is a toggle like x-ray, titled only when it turns on; it turns x-ray
+					// off and closes open doors.
+					airflowModeOn = !airflowModeOn;
+					if (airflowModeOn)
+						SetDisplayTitle("AIRFLOW");
+					xrayModeOn = false;
 					if (openDoors)
 						StartCoroutine(OpenDoors());
 					buttonSound.Play();

@@ -427,6 +427,8 @@ public partial class DorroTorUI : MonoBehaviour {
         DisplayTitleUpdate();
         CameraARUpdate();
         ScreenshotUIUpdate();
+        DoBlur();
+        Turntable();
         postRenderGlow.PostRenderUpdate();
     }
 
@@ -480,6 +482,7 @@ public partial class DorroTorUI : MonoBehaviour {
                         GUI.enabled = false;
                     }
                     InfoMenu();
+                    PaintColourUI();
                 }
                 if(airflowModeOn && !infoMenuShow && !hotspotPanelShow) {
                     GUI.enabled = true;
@@ -522,11 +525,12 @@ public partial class DorroTorUI : MonoBehaviour {
             }
         }
         // Restores the default GUI state at the end of the frame so the next OnGUI pass starts
-        // from white and enabled. This is skipped during screenshot capture, matching the block at
-        // the top.
+        // from white and enabled, and draws the hotspot panel on top of every menu, in kiosk mode
+        // too. This is skipped during screenshot capture, matching the block at the top.
         if(!takingScreenshot && !preScreenshot) {
             GUI.enabled = true;
             GUI.color = Color.white;
+            HotspotPanel();
         }
     }
 }

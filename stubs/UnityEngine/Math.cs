@@ -137,9 +137,9 @@ namespace UnityEngine
 		static float Wrap(float degrees)
 		{
 			float d = degrees % 360f;
-			if (d < 0)
+			if (d <= 0)
 				d += 360f;
-			return d >= 359.9999f ? 0f : d;
+			return d >= 359.999f ? 0f : d;
 		}
 
 		public static float Dot(Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
