@@ -267,7 +267,7 @@ public partial class DorroTorUI : MonoBehaviour
 				}
 				
 				DrawTextureWithTexCoordsColor(LerpRect(dorrotorDoorsRect, dorrotorDoorsRect, dorrotorMenuExploreDoorsTime), buttonTextures, GetCoords("ButtonGrey"), Color.Lerp(new Color(1, 1, 1, 0), new Color(1, 1, 1, 1), (1 - dorrotorMenuExploreDoorsTime)), true);
-				DrawTextureWithTexCoordsColor(LerpRect(dorrotorDoorsRect, dorrotorDoorsRect, dorrotorMenuExploreDoorsTime), buttonTextures, GetCoords("ButtonWhite"), Color.Lerp(new Color(1, 1, 1, 0), new Color(1, 1, 1, 1), dorrotorMenuExploreDoorsTime), true);	
+				DrawTextureWithTexCoordsColor(LerpRect(dorrotorDoorsRect, dorrotorDoorsRect, dorrotorMenuExploreDoorsTime), buttonTextures, GetCoords("ButtonWhite"), Color.Lerp(new Color(1, 1, 1, 0), new Color(1, 1, 1, 1), dorrotorMenuExploreDoorsTime), true);
 				DrawTextureWithTexCoordsColor(LerpRect(dorrotorDoorsRect, dorrotorDoorsRect, dorrotorMenuExploreDoorsTime), buttonTextures, GetCoords("Doors"), Color.Lerp(new Color(1, 1, 1, 1), new Color(0, 0, 0, 1), dorrotorMenuExploreDoorsTime));
 				
 				if (GUI.Button(LerpRect(dorrotorDoorsRect, dorrotorDoorsRect, dorrotorMenuExploreDoorsTime), "", invisible))
@@ -278,7 +278,7 @@ public partial class DorroTorUI : MonoBehaviour
 				}
 				
 				DrawTextureWithTexCoordsColor(LerpRect(dorrotorAirflowRect, dorrotorAirflowRect, dorrotorMenuExploreAirflowTime), buttonTextures, GetCoords("ButtonGrey"), Color.Lerp(new Color(1, 1, 1, 0), new Color(1, 1, 1, 1), (1 - dorrotorMenuExploreAirflowTime)), true);
-				DrawTextureWithTexCoordsColor(LerpRect(dorrotorAirflowRect, dorrotorAirflowRect, dorrotorMenuExploreAirflowTime), buttonTextures, GetCoords("ButtonWhite"), Color.Lerp(new Color(1, 1, 1, 0), new Color(1, 1, 1, 1), dorrotorMenuExploreAirflowTime), true);	
+				DrawTextureWithTexCoordsColor(LerpRect(dorrotorAirflowRect, dorrotorAirflowRect, dorrotorMenuExploreAirflowTime), buttonTextures, GetCoords("ButtonWhite"), Color.Lerp(new Color(1, 1, 1, 0), new Color(1, 1, 1, 1), dorrotorMenuExploreAirflowTime), true);
 				DrawTextureWithTexCoordsColor(LerpRect(dorrotorAirflowRect, dorrotorAirflowRect, dorrotorMenuExploreAirflowTime), buttonTextures, GetCoords("Airflow"), Color.Lerp(new Color(1, 1, 1, 1), new Color(0, 0, 0, 1), dorrotorMenuExploreAirflowTime));
 				
 				if (GUI.Button(LerpRect(dorrotorAirflowRect, dorrotorAirflowRect, dorrotorMenuExploreAirflowTime), "", invisible))

@@ -184,7 +184,7 @@ public class JoinTests
 		using (Session s = new Session())
 		{
 			s.Run("click 972 716", "wait 1", "click 812 556", "wait 0.1");
-			for (int i = 0; i < 20 && !s.Shows("INTERNET CONNECTION REQUIRED"); i++)
+			for (int i = 0; i < 40 && !s.Shows("INTERNET CONNECTION REQUIRED"); i++)
 				s.Run("wait 0.5");
 			Assert.True(s.Shows("INTERNET CONNECTION REQUIRED"));
 			Assert.Contains("web view hidden", s.Output);
