@@ -114,4 +114,32 @@ public class RuleTests
 			Assert.True(s.Shows("BOURBON"));
 		}
 	}
+
+	[Fact]
+	public void ADragOverAHotspotOpensNoPanel()
+	{
+		using (Session s = new Session())
+		{
+			s.Run("click 555 57", "wait 1.5", "drag 380 450 420 450", "wait 0.3");
+			Assert.False(s.Shows("A twin-turbo V8 sits behind the seats."));
+			// The hotspot sits by the orbit's centre, so after the drag a tap still finds it.
+			s.Run("click 400 450", "wait 0.3");
+			Assert.True(s.Shows("A twin-turbo V8 sits behind the seats."));
+		}
+	}
+
+	[Fact]
+	public void AirflowWaitsForOpenDoorsToShut()
+	{
+		using (Session s = new Session())
+		{
+			GameObject airflow = Session.Find<GameObject>("airflowObject");
+			s.Run("click 50 716", "wait 1", "click 153 745", "wait 3.5", "click 75 712", "wait 1");
+			Assert.True(s.Shows("AIRFLOW"));
+			Assert.False(airflow.activeSelf);
+			s.Run("wait 2.5");
+			Assert.True(airflow.activeSelf);
+			Assert.False(Session.Find<GameObject>("doorseal").activeSelf);
+		}
+	}
 }
