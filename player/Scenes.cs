@@ -79,7 +79,7 @@ public static class Scenes
 		GUISkin skin = new GUISkin { name = "guiSkin" };
 		List<GUIStyle> styles = new List<GUIStyle>();
 		foreach (string name in new[] { "Title", "Info", "start_button", "border", "white_box", "orange_box", "video", "ar3d" })
-			styles.Add(new GUIStyle { name = name, fontSize = 24, alignment = TextAnchor.MiddleCenter, wordWrap = true });
+			styles.Add(new GUIStyle { name = name, fontSize = 24, alignment = TextAnchor.MiddleCenter });
 		skin.customStyles = styles.ToArray();
 		return skin;
 	}

@@ -84,13 +84,10 @@ namespace UnityEngine
 
 		public WWW(string url)
 		{
-			this.url = url;
 			System.Threading.Interlocked.Increment(ref pending);
 			request = client.GetStringAsync(url);
 			request.ContinueWith(t => System.Threading.Interlocked.Decrement(ref pending));
 		}
-
-		public string url { get; private set; }
 
 		public bool isDone
 		{
@@ -100,11 +97,6 @@ namespace UnityEngine
 		public string error
 		{
 			get { return request.IsFaulted ? request.Exception.GetBaseException().Message : (request.IsCanceled ? "timed out" : null); }
-		}
-
-		public string text
-		{
-			get { return request.IsCompletedSuccessfully ? request.Result : ""; }
 		}
 	}
 

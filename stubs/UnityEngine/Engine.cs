@@ -305,8 +305,6 @@ namespace UnityEngine
 				return ((WWW)wait).isDone;
 			if (wait is AsyncOperation)
 				return ((AsyncOperation)wait).isDone;
-			if (wait is Coroutine)
-				return ((Coroutine)wait).done;
 			return true;
 		}
 	}

@@ -243,7 +243,6 @@ namespace UnityEngine
 	{
 		public string name = "";
 		public int fontSize;
-		public bool wordWrap;
 		public TextAnchor alignment;
 		public RectOffset padding = new RectOffset();
 		public GUIStyleState normal = new GUIStyleState();
@@ -258,7 +257,6 @@ namespace UnityEngine
 		{
 			name = other.name;
 			fontSize = other.fontSize;
-			wordWrap = other.wordWrap;
 			alignment = other.alignment;
 			padding = new RectOffset(other.padding.left, other.padding.right, other.padding.top, other.padding.bottom);
 			normal = new GUIStyleState { background = other.normal.background };
