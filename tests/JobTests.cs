@@ -214,7 +214,8 @@ public class JobTests
 		using (Session s = new Session())
 		{
 			string saved = Path.Combine(Path.GetTempPath(), "P13", "DorroTor.png");
-			File.Delete(saved);
+			if (File.Exists(saved))
+				File.Delete(saved);
 			s.Run("click 50 50", "wait 1");
 			Assert.True(s.ButtonAt(141, 31));
 			s.Run("click 202 92", "wait 0.5");
