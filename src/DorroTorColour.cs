@@ -31,10 +31,7 @@ public class DorroTorColour
 	public Color Blue = new Color(29f / 255f, 26f / 255f, 92f / 255f, 1);
 	public Color White = new Color(252f / 255f, 252f / 255f, 252f / 255f, 1);
 	public Color Silver = new Color(201f / 255f, 201f / 255f, 201f / 255f, 1);
-	/// <summary>
-	/// Unlike the others this is not divided by 255, so every channel is far above 1.
-	/// </summary>
-	public Color Camo = new Color(255f, 255f, 255f, 1);
+	public Color Camo = new Color(255f / 255f, 255f / 255f, 255f / 255f, 1);
 	/// <summary>
 	/// Matches the length of ExteriorColours, ExteriorPaints and ExterionColourNames.
 	/// </summary>
@@ -203,9 +200,8 @@ public class DorroTorColour
 	/// <returns>The exterior colours.</returns>
 	public virtual Color[] SpecialExteriorColours ()
 	{		
-		// Only nine of the ten slots are filled, so index 9 stays at the default Color of all
-		// zeros.
-		Color[]returnArray = new Color[10]; 	
+		// Order must match SpecialExteriorColourNames.
+		Color[]returnArray = new Color[9]; 	
 		
 		returnArray [0] = BladeSilver;
 		returnArray [1] = PacificBlue;
@@ -222,8 +218,7 @@ public class DorroTorColour
 //--	
 	public virtual string[] SpecialExteriorColourNames ()
 	{
-		// Only nine names are set, so index 9 is null.
-		string[] names = new string[10]; 	
+		string[] names = new string[9]; 	
 		
 		names [0] = "Blade Silver";
 		names [1] = "Pacific Blue";

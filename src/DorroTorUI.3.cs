@@ -712,6 +712,7 @@ public partial class DorroTorUI : MonoBehaviour
 					child.wheelsBack.GetComponent<Renderer>().materials = back;
 				}
 			}
+			optionCounter++;
 		}
 	}
 

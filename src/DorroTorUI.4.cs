@@ -16,7 +16,7 @@ public partial class DorroTorUI : MonoBehaviour
 		}
 		
 		// A call that starts while another is still blending raises skipPaintSettings, which makes
-		// the running blend break out after its next frame and jump to its target.
+		// the running blend break out after its next frame and leave the paint to this call.
 		if(setPaintSettings)
 			skipPaintSettings = true;
 		
@@ -109,22 +109,25 @@ public partial class DorroTorUI : MonoBehaviour
 					if(skipPaintSettings) break;
 				}
 			}
-			// The target values are written again after every loop, so a blend that was cut short
-			// still ends exactly on paintB.
-			DorroTorPaint.SetColor("_Color", paintB.diffuse);
-			DorroTorPaint.SetColor("_SpecColor", paintB.spec);
-			DorroTorPaint.SetColor("_paintColor2", paintB.flake);
-			DorroTorPaint.SetFloat("_Shininess", paintB.shininess);
-			DorroTorPaint.SetFloat("_Gloss", paintB.gloss);
-			DorroTorPaint.SetFloat("_Reflection", paintB.reflpow);
-			DorroTorPaint.SetFloat("_FrezPow", paintB.frezpow);
-			DorroTorPaint.SetFloat("_FrezFalloff", paintB.frezfall);
-			DorroTorPaint.SetFloat("_MainBlend", paintB.blend);
+			// The target values are written again after the loops, so a blend ends exactly on
+			// paintB; one cut short leaves the paint to the call that replaced it.
+			if(!skipPaintSettings)
+			{
+				DorroTorPaint.SetColor("_Color", paintB.diffuse);
+				DorroTorPaint.SetColor("_SpecColor", paintB.spec);
+				DorroTorPaint.SetColor("_paintColor2", paintB.flake);
+				DorroTorPaint.SetFloat("_Shininess", paintB.shininess);
+				DorroTorPaint.SetFloat("_Gloss", paintB.gloss);
+				DorroTorPaint.SetFloat("_Reflection", paintB.reflpow);
+				DorroTorPaint.SetFloat("_FrezPow", paintB.frezpow);
+				DorroTorPaint.SetFloat("_FrezFalloff", paintB.frezfall);
+				DorroTorPaint.SetFloat("_MainBlend", paintB.blend);
+			}
 		}
 		
 		// A superseded call skips the interior update, leaving the trim, mirror and liner to the
-		// call that replaced it.
-		if(!skipPaintSettings)
+		// call that replaced it. A skip call ends before any yield, so it is never superseded.
+		if(skip || !skipPaintSettings)
 		{
 			SetInteriorTextures(paintColourID);
 			// The mirror tint is half the diffuse colour, so a diffuse of (0.8, 0.2, 0.2) gives
@@ -147,11 +150,13 @@ public partial class DorroTorUI : MonoBehaviour
 		
 		// The flag is cleared only by a call that ran to completion, so a call that was cut short
 		// leaves it set for the call that replaced it.
-		if(!skipPaintSettings)
+		if(skip || !skipPaintSettings)
 			setPaintSettings = false;
 		
-		// The skip request is consumed here so that the next call starts unskipped.
-		skipPaintSettings = false;
+		// The skip request is consumed here so that the next call starts unskipped. A skip call
+		// leaves it for the blend it replaced, which stops on its next frame.
+		if(!skip)
+			skipPaintSettings = false;
 	}
 	
 	public virtual Color InteriorRearColours(int id)
@@ -460,9 +465,9 @@ public partial class DorroTorUI : MonoBehaviour
 	
 	public virtual IEnumerator ShowWebView(string url)
 	{
-		// This local shadows the field of the same name and is never set to true, so the loop
-		// repeats, adding the handlers again each time it runs.
-		var showWebView = false;
+		// The loop runs once: showWebView is set once the view is shown, which also draws the close
+		// bar.
+		showWebView = false;
 		_errorMessage = null;
 		_webView = new GameObject("UniWebView").AddComponent<UniWebView>();
 		
@@ -483,6 +488,7 @@ public partial class DorroTorUI : MonoBehaviour
 			yield return new WaitForEndOfFrame();
 			
 			_webView.Show();
+			showWebView = true;
 			
 			yield return new WaitForSeconds(0);
 		}
@@ -535,6 +541,7 @@ public partial class DorroTorUI : MonoBehaviour
 			webView.InsetsForScreenOreitation -= InsetsForScreenOreitation;
 			
 			_webView = null;
+			showWebView = false;
 		}
 	}
 	
@@ -542,7 +549,7 @@ public partial class DorroTorUI : MonoBehaviour
 	{
 		if (first)
 		{
-			_webView.EvaluatingJavaScript("sample(" + time + ")");
+			_webView.EvaluatingJavaScript("sample(" + time.ToString(System.Globalization.CultureInfo.InvariantCulture) + ")");
 		}
 	}
 	
@@ -557,6 +564,7 @@ public partial class DorroTorUI : MonoBehaviour
 		if (webView == _webView)
 		{
 			_webView = null;
+			showWebView = false;
 			return true;
 		}
 		return false;

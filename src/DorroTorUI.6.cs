@@ -118,7 +118,7 @@ public partial class DorroTorUI : MonoBehaviour
 				if(savedImage)
 				{
 					GUI.DrawTextureWithTexCoords(saveImagePostRect, buttonTextures, GetCoords("Panel"));
-					DrawTextWithColour(saveImagePostRect, new GUIContent("SAVING IMAGE"), saveImagePostStyle, si.white);
+					DrawTextWithColour(saveImagePostRect, saveImagePostContent, saveImagePostStyle, si.white);
 					if(GUI.Button(saveImagePostRect, string.Empty, invisible))
 					{
 						buttonSound.Play();
@@ -129,7 +129,7 @@ public partial class DorroTorUI : MonoBehaviour
 				else
 				{
 					GUI.DrawTextureWithTexCoords(saveImagePostRect, buttonTextures, GetCoords("Panel"));
-					DrawTextWithColour(saveImagePostRect, saveImagePostContent, saveImagePostStyle, si.white);
+					DrawTextWithColour(saveImagePostRect, new GUIContent("SAVING IMAGE"), saveImagePostStyle, si.white);
 					if(GUI.Button(saveImagePostRect, string.Empty, invisible))
 					{
 						buttonSound.Play();

@@ -51,7 +51,7 @@ public partial class DorroTorUI : MonoBehaviour
 					skip = true;
 				}
 				// A change that starts while another is still running marks the running one to
-				// stop after its current stage and skip the interior update.
+				// stop on its next frame and skip the interior update.
 				if (owner.setPaintSettings)
 					owner.skipPaintSettings = true;
 				owner.setPaintSettings = true;
@@ -77,9 +77,10 @@ public partial class DorroTorUI : MonoBehaviour
 					return FadeAll();
 				return FadeColours();
 			}
+			// A fade that has begun stops on its next frame once a newer request is raised.
 			private bool FadeColours()
 			{
-				if (fadeProgress < 1)
+				if (fadeProgress < 1 && (fadeProgress == 0 || !owner.skipPaintSettings))
 				{
 					// Time.deltaTime makes each stage last about one second whatever the frame
 					// rate; at 60 fps that is about 60 frames of roughly 0.0167 each.
@@ -90,8 +91,8 @@ public partial class DorroTorUI : MonoBehaviour
 					return Yield(2, new WaitForEndOfFrame());
 				}
 				fadeProgress = 0;
-				// A newer request has taken over, so the surface stage is dropped; the target is
-				// written in full so no half-blended values remain.
+				// A newer request has taken over, so the surface stage is dropped and the paint is
+				// left to that request.
 				if (owner.skipPaintSettings)
 				{
 					ApplyTargetPaint();
@@ -101,7 +102,7 @@ public partial class DorroTorUI : MonoBehaviour
 			}
 			private bool FadeSurface()
 			{
-				if (fadeProgress < 1)
+				if (fadeProgress < 1 && (fadeProgress == 0 || !owner.skipPaintSettings))
 				{
 					fadeProgress = Mathf.Clamp(fadeProgress + Time.deltaTime, 0f, 1f);
 					owner.DorroTorPaint.SetFloat("_Shininess", Mathf.Lerp(startPaint.shininess, targetPaint.shininess, fadeProgress));
@@ -113,13 +114,13 @@ public partial class DorroTorUI : MonoBehaviour
 					return Yield(3, new WaitForEndOfFrame());
 				}
 				// Lerp ends on the target already, but the explicit write keeps the end state
-				// identical on every path, including the skip and cut-short ones.
+				// identical on every path that runs to its end, including the skip one.
 				ApplyTargetPaint();
 				return FinishPaintChange();
 			}
 			private bool FadeAll()
 			{
-				if (fadeProgress < 1)
+				if (fadeProgress < 1 && (fadeProgress == 0 || !owner.skipPaintSettings))
 				{
 					fadeProgress = Mathf.Clamp(fadeProgress + Time.deltaTime, 0f, 1f);
 					owner.DorroTorPaint.SetColor("_Color", Color.Lerp(startPaint.diffuse, targetPaint.diffuse, fadeProgress));
@@ -138,6 +139,9 @@ public partial class DorroTorUI : MonoBehaviour
 			}
 			private void ApplyTargetPaint()
 			{
+				// A fade cut short by a newer request leaves the paint to that request.
+				if (!skip && owner.skipPaintSettings)
+					return;
 				owner.DorroTorPaint.SetColor("_Color", targetPaint.diffuse);
 				owner.DorroTorPaint.SetColor("_SpecColor", targetPaint.spec);
 				owner.DorroTorPaint.SetColor("_paintColor2", targetPaint.flake);
@@ -151,8 +155,9 @@ public partial class DorroTorUI : MonoBehaviour
 			private bool FinishPaintChange()
 			{
 				// Only the latest request touches the interior, so a change replaced partway
-				// through never leaves its trim colours behind.
-				if (!owner.skipPaintSettings)
+				// through never leaves its trim colours behind. A skip request ends before any
+				// yield, so it is never replaced.
+				if (skip || !owner.skipPaintSettings)
 				{
 					owner.SetInteriorTextures(paintColourID);
 					// The mirror reflects at half the body colour; a diffuse of (0.8, 0.2, 0.2, 1)
@@ -169,11 +174,12 @@ public partial class DorroTorUI : MonoBehaviour
 					System.GC.Collect();
 				}
 				// setPaintSettings stays set when this run was replaced, so the newer run still
-				// sees a change in progress; skipPaintSettings is always cleared so the next run
-				// starts clean.
-				if (!owner.skipPaintSettings)
+				// sees a change in progress; skipPaintSettings is cleared so the next run starts
+				// clean, except by a skip request, which leaves it for the fade it replaced.
+				if (skip || !owner.skipPaintSettings)
 					owner.setPaintSettings = false;
-				owner.skipPaintSettings = false;
+				if (!skip)
+					owner.skipPaintSettings = false;
 				YieldDefault(1);
 				return false;
 			}

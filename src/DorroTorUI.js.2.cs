@@ -57,9 +57,9 @@ public partial class DorroTorUI : MonoBehaviour
 		// 359.
 		paintHSV.hsv[0] = (int)GUI.HorizontalSlider(sliderR, paintHSV.hsv[0], 0, 359);
 		Rect sliderG = new Rect(colourRect.x + (w * 0.1f), colourRect.y + (h * 0.05f), w * 0.14f, h * 0.05f);
-		// Saturation and brightness run from 1 to 100, not 0, so neither can be dragged down to
-		// zero.
-		paintHSV.hsv[1] = (int)GUI.HorizontalSlider(sliderG, paintHSV.hsv[1], 1f, 100f);
+		// Saturation runs from 0 to 100, so white and greys keep their colour. Brightness runs from
+		// 1 to 100, not 0, so it cannot be dragged down to zero.
+		paintHSV.hsv[1] = (int)GUI.HorizontalSlider(sliderG, paintHSV.hsv[1], 0f, 100f);
 		Rect sliderB = new Rect(colourRect.x + (w * 0.1f), colourRect.y + (h * 0.1f), w * 0.14f, h * 0.05f);
 		paintHSV.hsv[2] = (int)GUI.HorizontalSlider(sliderB, paintHSV.hsv[2], 1f, 100f);
 		// The strings are refreshed from the slider values here, so the text fields below show
@@ -102,7 +102,7 @@ public partial class DorroTorUI : MonoBehaviour
 		sliderR = new Rect(colourRect.x + (w * 0.1f), colourRect.y + (h * 0.15f), w * 0.14f, h * 0.05f);
 		paintSpecHSV.hsv[0] = (int)GUI.HorizontalSlider(sliderR, paintSpecHSV.hsv[0], 0, 359);
 		sliderG = new Rect(colourRect.x + (w * 0.1f), colourRect.y + (h * 0.2f), w * 0.14f, h * 0.05f);
-		paintSpecHSV.hsv[1] = (int)GUI.HorizontalSlider(sliderG, paintSpecHSV.hsv[1], 1, 100);
+		paintSpecHSV.hsv[1] = (int)GUI.HorizontalSlider(sliderG, paintSpecHSV.hsv[1], 0, 100);
 		sliderB = new Rect(colourRect.x + (w * 0.1f), colourRect.y + (h * 0.25f), w * 0.14f, h * 0.05f);
 		paintSpecHSV.hsv[2] = (int)GUI.HorizontalSlider(sliderB, paintSpecHSV.hsv[2], 1, 100);
 		paintSpecHSV.updateHSVSFromHSV();
@@ -136,7 +136,7 @@ public partial class DorroTorUI : MonoBehaviour
 		sliderR = new Rect(colourRect.x + (w * 0.1f), colourRect.y + (h * 0.3f), w * 0.14f, h * 0.05f);
 		paintFlakeHSV.hsv[0] = (int)GUI.HorizontalSlider(sliderR, paintFlakeHSV.hsv[0], 0, 359);
 		sliderG = new Rect(colourRect.x + (w * 0.1f), colourRect.y + (h * 0.35f), w * 0.14f, h * 0.05f);
-		paintFlakeHSV.hsv[1] = (int)GUI.HorizontalSlider(sliderG, paintFlakeHSV.hsv[1], 1, 100);
+		paintFlakeHSV.hsv[1] = (int)GUI.HorizontalSlider(sliderG, paintFlakeHSV.hsv[1], 0, 100);
 		sliderB = new Rect(colourRect.x + (w * 0.1f), colourRect.y + (h * 0.4f), w * 0.14f, h * 0.05f);
 		paintFlakeHSV.hsv[2] = (int)GUI.HorizontalSlider(sliderB, paintFlakeHSV.hsv[2], 1, 100);
 		paintFlakeHSV.updateHSVSFromHSV();

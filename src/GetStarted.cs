@@ -181,6 +181,8 @@ public class GetStarted : MonoBehaviour {
             if (!dorroTorUI.showStartScene) return;
         }
 
+        // DisplayTitle clears the resolution change, so the panel reads it first.
+        bool resChanged = si.resChanged;
         if (!isMainScene) {
             // The overlay title is drawn before the panel, so the panel covers it where they
             // overlap.
@@ -237,7 +239,7 @@ public class GetStarted : MonoBehaviour {
 
         // The styles are rebuilt from the skin here, so a change of language takes effect once
         // started_update is set again.
-        if (si.resChanged || started_update) {
+        if (resChanged || started_update) {
             InitTitleStyles();
             InitTextStyles();
             InitButtonStyles();
@@ -308,8 +310,8 @@ public class GetStarted : MonoBehaviour {
                     dorroTorUI.showStartScene = !dorroTorUI.showStartScene;
                 } else {
                     buttonSound.Play();
-                    // The camera is paused before the preloaded scene is allowed to activate.
-                    webcamTexture.Pause();
+                    // The camera is stopped before the preloaded scene is allowed to activate.
+                    webcamTexture.Stop();
                     async.allowSceneActivation = true;
                 }
             }
@@ -488,12 +490,14 @@ public class GetStarted : MonoBehaviour {
             webView.OnEvalJavaScriptFinished -= OnEvalJavaScriptFinished;
             webView.InsetsForScreenOreitation -= InsetsForScreenOreitation;
             _webView = null;
+            showWebView = false;
         }
     }
 
     public void ShowAlertInWebview(float time, bool first) {
-        // Only the first call sends the script. The time is joined into the call text as it is.
-        if (first) _webView.EvaluatingJavaScript("sample(" + time + ")");
+        // Only the first call sends the script. The time is written with a decimal point whatever
+        // the device's locale.
+        if (first) _webView.EvaluatingJavaScript("sample(" + time.ToString(System.Globalization.CultureInfo.InvariantCulture) + ")");
     }
 
     public void OnEvalJavaScriptFinished(UniWebView webView, string result) {
@@ -506,6 +510,7 @@ public class GetStarted : MonoBehaviour {
         // returning true.
         if (webView == _webView) {
             _webView = null;
+            showWebView = false;
             return true;
         }
         return false;

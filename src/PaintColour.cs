@@ -59,10 +59,10 @@ public class PaintColour
 
 	public virtual void updateColorFromRGB ()
 	{
-		// Reads the user-edited strings, then derives hex and HSV from them.
-		rgb [0] = UnityBuiltins.parseInt (rgbS [0]);
-		rgb [1] = UnityBuiltins.parseInt (rgbS [1]);
-		rgb [2] = UnityBuiltins.parseInt (rgbS [2]);
+		// Reads the user-edited strings, kept to 0 to 255, then derives hex and HSV from them.
+		rgb [0] = Mathf.Clamp (UnityBuiltins.parseInt (rgbS [0]), 0, 255);
+		rgb [1] = Mathf.Clamp (UnityBuiltins.parseInt (rgbS [1]), 0, 255);
+		rgb [2] = Mathf.Clamp (UnityBuiltins.parseInt (rgbS [2]), 0, 255);
 		hexFromRGB (rgb);
 		hsvFromRGB (rgb);
 		rgbI = rgb;
@@ -307,9 +307,10 @@ public class PaintColour
 		var hue = (float)hsv [0];
 		var sat = hsv [1] / 100f;
 		var bright = hsv [2] / 100f;
-		// The hue sector is 0 to 5. A hue of 360 wraps to sector 0 through the % 6.
+		// The hue sector is 0 to 5. A hue of 360 wraps to sector 0 through the % 6, and its
+		// fraction within the sector with it.
 		var var_H = Mathf.Floor (hue / 60 % 6);
-		var var_i = hue / 60 - var_H;
+		var var_i = hue / 60 % 6 - var_H;
 		var var_p = bright * (1 - sat);
 		var var_q = bright * (1 - var_i * sat);
 		var var_t = bright * (1 - (1 - var_i) * sat);
@@ -332,11 +333,11 @@ public class PaintColour
 			var_c = new float[] {bright, var_p, var_q};
 		}
         
-		// Scaling by 256 and clamping to 255 means a value of 100 gives 256, which is clamped to
-		// 255.
-		var r = Mathf.Min (255, Mathf.Round (var_c [0] * 256));
-		var g = Mathf.Min (255, Mathf.Round (var_c [1] * 256));
-		var b = Mathf.Min (255, Mathf.Round (var_c [2] * 256));
+		// Scaling by 256 and clamping to 0 to 255 means a value of 100 gives 256, which is clamped
+		// to 255, and a saturation above 100 cannot give a channel below 0.
+		var r = Mathf.Clamp (Mathf.Round (var_c [0] * 256), 0, 255);
+		var g = Mathf.Clamp (Mathf.Round (var_c [1] * 256), 0, 255);
+		var b = Mathf.Clamp (Mathf.Round (var_c [2] * 256), 0, 255);
 
 		rgb [0] = (int)r;
 		rgb [1] = (int)g;

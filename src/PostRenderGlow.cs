@@ -9,7 +9,8 @@ public class PostRenderGlow : MonoBehaviour {
 	public Material postGlow;
 	private float scale;
 	
-	private int lastTriggerID;
+	// -1 is no hotspot, so the nearest one at start glows even when it is the first.
+	private int lastTriggerID = -1;
 	
 	
 	public void OnPostRender() {

@@ -99,6 +99,9 @@ public class JobTests
 	{
 		using (Session s = new Session())
 		{
+			// At start finish 2 (stealth in slot B) goes on the second set alone.
+			Assert.Same(Session.Find<Material>("wheelMaterial_Stealth"), Session.Find<GameObject>("wheelOptions[1].wheelsFront").renderer.sharedMaterials[2]);
+			Assert.Same(Session.Find<Material>("wheelMaterial_DiamondB"), Session.Find<GameObject>("wheelOptions[0].wheelsFront").renderer.sharedMaterials[2]);
 			s.Run(MenuButton, "wait 1", SlotC, "wait 1", SlotB, "wait 0.1");
 			Assert.True(s.Shows("WHEELS: FIVE TWIN SPOKE"));
 			Assert.True(Session.Find<GameObject>("wheelOptions[1].wheelsFront").activeSelf);

@@ -163,6 +163,11 @@ public class JoinTests
 			s.Run("click 660 400", "type 120", "wait 0.1");
 			Assert.True(s.Shows("120"));
 			Assert.True(paint.color.g > 0.9f && paint.color.r < 0.01f);
+			// 360 is red again, and a saturation above 100 is taken as full.
+			s.Run("click 660 400", "type 360", "wait 0.1");
+			Assert.True(paint.color.r > 0.9f && paint.color.g < 0.01f);
+			s.Run("click 660 441", "type 150", "wait 0.1");
+			Assert.True(paint.color.r > 0.9f && paint.color.b < 0.01f);
 			// The diffuse swatch resets Ventura Orange.
 			s.Run("click 560 440", "wait 0.1");
 			PaintColour diffuse = new PaintColour();

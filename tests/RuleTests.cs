@@ -113,6 +113,17 @@ public class RuleTests
 			Assert.Equal(colours.ExteriorPaints()[1].diffuse * 0.5f, Session.Find<Material>("mirror").GetColor("_ReflectColor"));
 			Assert.True(s.Shows("BOURBON"));
 		}
+		// Inside the car a pick is applied at once; one made while an earlier pick still blends
+		// stays.
+		using (Session s = new Session())
+		{
+			s.Run("click 555 57", "wait 1.5", "click 50 716", "wait 1", "click 153 745", "wait 4", "click 75 556", "wait 1.5", "click 264 634", "wait 0.1", "scroll 2", "wait 0.3");
+			Assert.True(s.Shows("INTERIOR VIEW"));
+			s.Run("click 231 712", "wait 1.5");
+			DorroTorColour colours = new DorroTorColour();
+			Assert.Equal(colours.ExteriorPaints()[1].diffuse, Session.Find<Material>("DorroTorPaint").color);
+			Assert.Equal(Session.Find<GameObject>("DorroTorUI").GetComponent<DorroTorUI>().InteriorRearColours(1), Session.Find<Material>("interiorRear").color);
+		}
 	}
 
 	[Fact]

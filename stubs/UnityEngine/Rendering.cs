@@ -214,7 +214,7 @@ namespace UnityEngine
 			isPlaying = true;
 		}
 
-		public void Pause()
+		public void Stop()
 		{
 			isPlaying = false;
 		}
