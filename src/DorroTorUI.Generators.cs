@@ -4,10 +4,10 @@ using System.Collections.Generic;
 
 public partial class DorroTorUI : MonoBehaviour
 {
-	internal sealed partial class u : Boo.Lang.GenericGenerator<WaitForEndOfFrame>
+	internal sealed partial class SetCarpaintColourGenerator : Boo.Lang.GenericGenerator<WaitForEndOfFrame>
 	{
 		[System.Serializable]
-		internal sealed class v : Boo.Lang.GenericGeneratorEnumerator<WaitForEndOfFrame>, System.Collections.IEnumerator
+		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForEndOfFrame>, System.Collections.IEnumerator
 		{
 			internal CarPaintSettings[] paints;
 			internal CarPaintSettings startPaint;
@@ -18,12 +18,12 @@ public partial class DorroTorUI : MonoBehaviour
 			internal bool skip;
 			internal bool carryOn;
 			internal DorroTorUI owner;
-			public v(int paintColourID, bool skip, bool carryOn, DorroTorUI self_)
+			public Enumerator(int paintColourID, bool skip, bool carryOn, DorroTorUI owner)
 			{
 				this.paintColourID = paintColourID;
 				this.skip = skip;
 				this.carryOn = carryOn;
-				owner = self_;
+				this.owner = owner;
 			}
 			public override bool MoveNext()
 			{
@@ -186,28 +186,28 @@ public partial class DorroTorUI : MonoBehaviour
 		}
 	}
 	[System.Serializable]
-	internal sealed class aa : Boo.Lang.GenericGenerator<WaitForSeconds>
+	internal sealed class OpenDoorsDelayGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
 	{
 		internal float delay;
 		internal DorroTorUI owner;
-		public aa(float delay, DorroTorUI self_)
+		public OpenDoorsDelayGenerator(float delay, DorroTorUI owner)
 		{
 			this.delay = delay;
-			owner = self_;
+			this.owner = owner;
 		}
 		public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
 		{
-			return new ab(delay, owner);
+			return new Enumerator(delay, owner);
 		}
 		[System.Serializable]
-		internal sealed class ab : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
 		{
 			internal float delay;
 			internal DorroTorUI owner;
-			public ab(float delay, DorroTorUI self_)
+			public Enumerator(float delay, DorroTorUI owner)
 			{
 				this.delay = delay;
-				owner = self_;
+				this.owner = owner;
 			}
 			public override bool MoveNext()
 			{
@@ -228,29 +228,29 @@ public partial class DorroTorUI : MonoBehaviour
 		}
 	}
 	[System.Serializable]
-	internal sealed class ae : Boo.Lang.GenericGenerator<WWW>
+	internal sealed class ShowWebViewGenerator : Boo.Lang.GenericGenerator<WWW>
 	{
 		internal string url;
 		internal DorroTorUI owner;
-		public ae(string url, DorroTorUI self_)
+		public ShowWebViewGenerator(string url, DorroTorUI owner)
 		{
 			this.url = url;
-			owner = self_;
+			this.owner = owner;
 		}
 		public override System.Collections.Generic.IEnumerator<WWW> GetEnumerator()
 		{
-			return new af(url, owner);
+			return new Enumerator(url, owner);
 		}
 		[System.Serializable]
-		internal sealed class af : Boo.Lang.GenericGeneratorEnumerator<WWW>, System.Collections.IEnumerator
+		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<WWW>, System.Collections.IEnumerator
 		{
 			internal WWW connectionCheck;
 			internal string url;
 			internal DorroTorUI owner;
-			public af(string url, DorroTorUI self_)
+			public Enumerator(string url, DorroTorUI owner)
 			{
 				this.url = url;
-				owner = self_;
+				this.owner = owner;
 			}
 			public override bool MoveNext()
 			{
@@ -298,24 +298,24 @@ public partial class DorroTorUI : MonoBehaviour
 		}
 	}
 	[System.Serializable]
-	internal sealed class ai : Boo.Lang.GenericGenerator<WaitForSeconds>
+	internal sealed class ExitCarGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
 	{
 		internal DorroTorUI owner;
-		public ai(DorroTorUI self_)
+		public ExitCarGenerator(DorroTorUI owner)
 		{
-			owner = self_;
+			this.owner = owner;
 		}
 		public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
 		{
-			return new aj(owner);
+			return new Enumerator(owner);
 		}
 		[System.Serializable]
-		internal sealed class aj : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
 		{
 			internal DorroTorUI owner;
-			public aj(DorroTorUI self_)
+			public Enumerator(DorroTorUI owner)
 			{
-				owner = self_;
+				this.owner = owner;
 			}
 			public override bool MoveNext()
 			{
@@ -352,25 +352,25 @@ public partial class DorroTorUI : MonoBehaviour
 		}
 	}
 	[System.Serializable]
-	internal sealed class aq : Boo.Lang.GenericGenerator<WaitForEndOfFrame>
+	internal sealed class FacebookImageGenerator : Boo.Lang.GenericGenerator<WaitForEndOfFrame>
 	{
 		internal DorroTorUI owner;
-		public aq(DorroTorUI self_)
+		public FacebookImageGenerator(DorroTorUI owner)
 		{
-			owner = self_;
+			this.owner = owner;
 		}
 		public override System.Collections.Generic.IEnumerator<WaitForEndOfFrame> GetEnumerator()
 		{
-			return new ar(owner);
+			return new Enumerator(owner);
 		}
 		[System.Serializable]
-		internal sealed class ar : Boo.Lang.GenericGeneratorEnumerator<WaitForEndOfFrame>, System.Collections.IEnumerator
+		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForEndOfFrame>, System.Collections.IEnumerator
 		{
 			internal float timeout;
 			internal DorroTorUI owner;
-			public ar(DorroTorUI self_)
+			public Enumerator(DorroTorUI owner)
 			{
-				owner = self_;
+				this.owner = owner;
 			}
 			public override bool MoveNext()
 			{
@@ -401,25 +401,25 @@ public partial class DorroTorUI : MonoBehaviour
 		}
 	}
 	[System.Serializable]
-	internal sealed class at : Boo.Lang.GenericGenerator<WaitForEndOfFrame>
+	internal sealed class TweetImageGenerator : Boo.Lang.GenericGenerator<WaitForEndOfFrame>
 	{
 		internal DorroTorUI owner;
-		public at(DorroTorUI self_)
+		public TweetImageGenerator(DorroTorUI owner)
 		{
-			owner = self_;
+			this.owner = owner;
 		}
 		public override System.Collections.Generic.IEnumerator<WaitForEndOfFrame> GetEnumerator()
 		{
-			return new au(owner);
+			return new Enumerator(owner);
 		}
 		[System.Serializable]
-		internal sealed class au : Boo.Lang.GenericGeneratorEnumerator<WaitForEndOfFrame>, System.Collections.IEnumerator
+		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForEndOfFrame>, System.Collections.IEnumerator
 		{
 			internal float timeout;
 			internal DorroTorUI owner;
-			public au(DorroTorUI self_)
+			public Enumerator(DorroTorUI owner)
 			{
-				owner = self_;
+				this.owner = owner;
 			}
 			public override bool MoveNext()
 			{

@@ -386,25 +386,25 @@ public partial class DorroTorUI : MonoBehaviour
 			{
 				buttonSound.Play();
 				SetDisplayTitle("LOADING...",20,true);
-				StartCoroutine(new ae("http://retailers.showroom.example", this).GetEnumerator());
+				StartCoroutine(new ShowWebViewGenerator("http://retailers.showroom.example", this).GetEnumerator());
 			}
 			if(GUI.Button(infoRegisterRect,string.Empty,invisible))
 			{
 				buttonSound.Play();
 				SetDisplayTitle("LOADING...",20,true);
-				StartCoroutine(new ae("https://interest.showroom.example/interest_form_a", this).GetEnumerator());
+				StartCoroutine(new ShowWebViewGenerator("https://interest.showroom.example/interest_form_a", this).GetEnumerator());
 			}
 			if(GUI.Button(infoComRect,string.Empty,invisible))
 			{
 				buttonSound.Play();
 				SetDisplayTitle("LOADING...",20,true);
-				StartCoroutine(new ae("http://cars.showroom.example", this).GetEnumerator());
+				StartCoroutine(new ShowWebViewGenerator("http://cars.showroom.example", this).GetEnumerator());
 			}
 			if(GUI.Button(infoTCRect,string.Empty,invisible))
 			{
 				buttonSound.Play();
 				SetDisplayTitle("LOADING...",20,true);
-				StartCoroutine(new ae("http://cars.showroom.example/terms-and-conditions.html", this).GetEnumerator());
+				StartCoroutine(new ShowWebViewGenerator("http://cars.showroom.example/terms-and-conditions.html", this).GetEnumerator());
 			}
 		}
 		

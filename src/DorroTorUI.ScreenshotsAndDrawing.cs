@@ -659,27 +659,27 @@ public partial class DorroTorUI : MonoBehaviour
 	}
 
 	[System.Serializable]
-	internal sealed partial class u : GenericGenerator<WaitForEndOfFrame>
+	internal sealed partial class SetCarpaintColourGenerator : GenericGenerator<WaitForEndOfFrame>
 	{
 		internal int paintColourID;
 		internal bool skip;
 		internal bool carryOn;
-		internal DorroTorUI self_;
+		internal DorroTorUI owner;
 		/// <summary>
-		/// This holds the arguments; each GetEnumerator call builds a new v from them, so every
+		/// This holds the arguments; each GetEnumerator call builds a new Enumerator from them, so every
 		/// enumeration starts fresh.
 		/// </summary>
-		public u(int paintColourID, bool skip, bool carryOn, DorroTorUI self_)
+		public SetCarpaintColourGenerator(int paintColourID, bool skip, bool carryOn, DorroTorUI owner)
 		{
 			this.paintColourID = paintColourID;
 			this.skip = skip;
 			this.carryOn = carryOn;
-			this.self_ = self_;
+			this.owner = owner;
 		}
 
 		public override IEnumerator<WaitForEndOfFrame> GetEnumerator()
 		{
-			return new @v(paintColourID, skip, carryOn, self_);
+			return new Enumerator(paintColourID, skip, carryOn, owner);
 		}
 	}
 
