@@ -1,5 +1,3 @@
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 public partial class DorroTorUI : MonoBehaviour
@@ -45,7 +43,7 @@ public partial class DorroTorUI : MonoBehaviour
 		DrawTextureWithTexCoordsColor(textRect, buttonTextures, GetCoords("White"), Color.black);
 		// discoverModePaintSelected indexes names, eColours and ExteriorColourChanges alike, so it
 		// must be in range for all three.
-		GUI.Label(textRect, RuntimeServices.op_Addition(names[discoverModePaintSelected], ": Diffuse(HSV), Spec(HSV), Flake(HSV)"));
+		GUI.Label(textRect, names[discoverModePaintSelected] + ": Diffuse(HSV), Spec(HSV), Flake(HSV)");
 		PaintColour paintHSV = new PaintColour();
 		paintHSV.color = DorroTorColours.ExteriorColourChanges[discoverModePaintSelected].GetColor("_Color");
 		// The sliders below read hsv only after these two calls, so the colour must be loaded
@@ -167,7 +165,7 @@ public partial class DorroTorUI : MonoBehaviour
 		DrawTextureWithTexCoordsColor(shineRect, buttonTextures, GetCoords("White"), Color.black);
 		// The caption is drawn before the slider, so it shows the value from before any drag in
 		// this pass.
-		GUI.Label(shineRect, RuntimeServices.op_Addition("Shininess:", DorroTorColours.ExteriorColourChanges[discoverModePaintSelected].GetFloat("_Shininess").ToString("f2")));
+		GUI.Label(shineRect, "Shininess:" + DorroTorColours.ExteriorColourChanges[discoverModePaintSelected].GetFloat("_Shininess").ToString("f2"));
 		shineRect.y = shineRect.y + (h * 0.05f);
 		float shineValue = DorroTorColours.ExteriorColourChanges[discoverModePaintSelected].GetFloat("_Shininess");
 		// The lower bound is 0.01 rather than 0, so shininess never reaches zero from this slider.
@@ -175,14 +173,14 @@ public partial class DorroTorUI : MonoBehaviour
 		DorroTorColours.ExteriorColourChanges[discoverModePaintSelected].SetFloat("_Shininess", shineValue);
 		Rect glossRect = new Rect(colourRect.x + (w * 0.25f), colourRect.y + (h * 0.1f), w * 0.14f, h * 0.05f);
 		DrawTextureWithTexCoordsColor(glossRect, buttonTextures, GetCoords("White"), Color.black);
-		GUI.Label(glossRect, RuntimeServices.op_Addition("Gloss:", DorroTorColours.ExteriorColourChanges[discoverModePaintSelected].GetFloat("_Gloss").ToString("f2")));
+		GUI.Label(glossRect, "Gloss:" + DorroTorColours.ExteriorColourChanges[discoverModePaintSelected].GetFloat("_Gloss").ToString("f2"));
 		glossRect.y = glossRect.y + (h * 0.05f);
 		float glossValue = DorroTorColours.ExteriorColourChanges[discoverModePaintSelected].GetFloat("_Gloss");
 		glossValue = GUI.HorizontalSlider(glossRect, glossValue, 0f, 10f);
 		DorroTorColours.ExteriorColourChanges[discoverModePaintSelected].SetFloat("_Gloss", glossValue);
 		Rect reflectRect = new Rect(colourRect.x + (w * 0.25f), colourRect.y + (h * 0.2f), w * 0.14f, h * 0.05f);
 		DrawTextureWithTexCoordsColor(reflectRect, buttonTextures, GetCoords("White"), Color.black);
-		GUI.Label(reflectRect, RuntimeServices.op_Addition("Reflection Power:", DorroTorColours.ExteriorColourChanges[discoverModePaintSelected].GetFloat("_Reflection").ToString("f2")));
+		GUI.Label(reflectRect, "Reflection Power:" + DorroTorColours.ExteriorColourChanges[discoverModePaintSelected].GetFloat("_Reflection").ToString("f2"));
 		reflectRect.y = reflectRect.y + (h * 0.05f);
 		float reflectValue = DorroTorColours.ExteriorColourChanges[discoverModePaintSelected].GetFloat("_Reflection");
 		// Reflection is limited to 0 to 1, while the Freznal power slider below allows 0 to 2.
@@ -190,14 +188,14 @@ public partial class DorroTorUI : MonoBehaviour
 		DorroTorColours.ExteriorColourChanges[discoverModePaintSelected].SetFloat("_Reflection", reflectValue);
 		Rect frezPowRect = new Rect(colourRect.x + (w * 0.25f), colourRect.y + (h * 0.3f), w * 0.14f, h * 0.05f);
 		DrawTextureWithTexCoordsColor(frezPowRect, buttonTextures, GetCoords("White"), Color.black);
-		GUI.Label(frezPowRect, RuntimeServices.op_Addition("Freznal Power:", DorroTorColours.ExteriorColourChanges[discoverModePaintSelected].GetFloat("_FrezPow").ToString("f2")));
+		GUI.Label(frezPowRect, "Freznal Power:" + DorroTorColours.ExteriorColourChanges[discoverModePaintSelected].GetFloat("_FrezPow").ToString("f2"));
 		frezPowRect.y = frezPowRect.y + (h * 0.05f);
 		float frezPowValue = DorroTorColours.ExteriorColourChanges[discoverModePaintSelected].GetFloat("_FrezPow");
 		frezPowValue = GUI.HorizontalSlider(frezPowRect, frezPowValue, 0f, 2f);
 		DorroTorColours.ExteriorColourChanges[discoverModePaintSelected].SetFloat("_FrezPow", frezPowValue);
 		Rect frezFalloffRect = new Rect(colourRect.x + (w * 0.25f), colourRect.y + (h * 0.4f), w * 0.14f, h * 0.05f);
 		DrawTextureWithTexCoordsColor(frezFalloffRect, buttonTextures, GetCoords("White"), Color.black);
-		GUI.Label(frezFalloffRect, RuntimeServices.op_Addition("Freznal Falloff:", DorroTorColours.ExteriorColourChanges[discoverModePaintSelected].GetFloat("_FrezFalloff").ToString("f2")));
+		GUI.Label(frezFalloffRect, "Freznal Falloff:" + DorroTorColours.ExteriorColourChanges[discoverModePaintSelected].GetFloat("_FrezFalloff").ToString("f2"));
 		frezFalloffRect.y = frezFalloffRect.y + (h * 0.05f);
 		float frezFeloffValue = DorroTorColours.ExteriorColourChanges[discoverModePaintSelected].GetFloat("_FrezFalloff");
 		frezFeloffValue = GUI.HorizontalSlider(frezFalloffRect, frezFeloffValue, 0f, 10f);
@@ -223,15 +221,15 @@ public partial class DorroTorUI : MonoBehaviour
 			string clipboardString = null;
 			// Lines are built in a fixed order: name, the three colours, then the five floats. The
 			// email body below repeats the same layout.
-			clipboardString = RuntimeServices.op_Addition(shadeName, "\n");
-			clipboardString = RuntimeServices.op_Addition(clipboardString, RuntimeServices.op_Addition(RuntimeServices.op_Addition("Diffuse: ", colDiffuse.ToString()), "\n"));
-			clipboardString = RuntimeServices.op_Addition(clipboardString, RuntimeServices.op_Addition(RuntimeServices.op_Addition("Spec: ", colSpec.ToString()), "\n"));
-			clipboardString = RuntimeServices.op_Addition(clipboardString, RuntimeServices.op_Addition(RuntimeServices.op_Addition("Flake: ", colFlake.ToString()), "\n"));
-			clipboardString = RuntimeServices.op_Addition(clipboardString, RuntimeServices.op_Addition(RuntimeServices.op_Addition("Shininess: ", shiny.ToString()), "\n"));
-			clipboardString = RuntimeServices.op_Addition(clipboardString, RuntimeServices.op_Addition(RuntimeServices.op_Addition("Gloss: ", gloss.ToString()), "\n"));
-			clipboardString = RuntimeServices.op_Addition(clipboardString, RuntimeServices.op_Addition(RuntimeServices.op_Addition("Reflection Power: ", reflect.ToString()), "\n"));
-			clipboardString = RuntimeServices.op_Addition(clipboardString, RuntimeServices.op_Addition(RuntimeServices.op_Addition("Freznal Power: ", frez.ToString()), "\n"));
-			clipboardString = RuntimeServices.op_Addition(clipboardString, RuntimeServices.op_Addition(RuntimeServices.op_Addition("Freznal Falloff: ", stren.ToString()), "\n"));
+			clipboardString = shadeName + "\n";
+			clipboardString += "Diffuse: " + colDiffuse.ToString() + "\n";
+			clipboardString += "Spec: " + colSpec.ToString() + "\n";
+			clipboardString += "Flake: " + colFlake.ToString() + "\n";
+			clipboardString += "Shininess: " + shiny.ToString() + "\n";
+			clipboardString += "Gloss: " + gloss.ToString() + "\n";
+			clipboardString += "Reflection Power: " + reflect.ToString() + "\n";
+			clipboardString += "Freznal Power: " + frez.ToString() + "\n";
+			clipboardString += "Freznal Falloff: " + stren.ToString() + "\n";
 			// A throwaway TextEditor is used to reach the system clipboard: the text is set,
 			// selected and copied.
 			TextEditor url = new TextEditor();
@@ -250,7 +248,7 @@ public partial class DorroTorUI : MonoBehaviour
 		{
 			sendMailStr = "Send ";
 		}
-		if (GUI.Button(textRect, RuntimeServices.op_Addition(sendMailStr, "Email")))
+		if (GUI.Button(textRect, sendMailStr + "Email"))
 		{
 			Color colDiffuse = DorroTorPaint.GetColor("_Color");
 			Color colSpec = DorroTorPaint.GetColor("_SpecColor");
@@ -261,20 +259,20 @@ public partial class DorroTorUI : MonoBehaviour
 			float frez = DorroTorPaint.GetFloat("_FrezPow");
 			float stren = DorroTorPaint.GetFloat("_FrezFalloff");
 			string shadeName = names[discoverModePaintSelected];
-			string bodyText = RuntimeServices.op_Addition(shadeName, "\n");
-			bodyText = RuntimeServices.op_Addition(bodyText, RuntimeServices.op_Addition(RuntimeServices.op_Addition("Diffuse: ", colDiffuse.ToString()), "\n"));
-			bodyText = RuntimeServices.op_Addition(bodyText, RuntimeServices.op_Addition(RuntimeServices.op_Addition("Spec: ", colSpec.ToString()), "\n"));
-			bodyText = RuntimeServices.op_Addition(bodyText, RuntimeServices.op_Addition(RuntimeServices.op_Addition("Flake: ", colFlake.ToString()), "\n"));
-			bodyText = RuntimeServices.op_Addition(bodyText, RuntimeServices.op_Addition(RuntimeServices.op_Addition("Shininess: ", shiny.ToString()), "\n"));
-			bodyText = RuntimeServices.op_Addition(bodyText, RuntimeServices.op_Addition(RuntimeServices.op_Addition("Gloss: ", gloss.ToString()), "\n"));
-			bodyText = RuntimeServices.op_Addition(bodyText, RuntimeServices.op_Addition(RuntimeServices.op_Addition("Reflection Power: ", reflect.ToString()), "\n"));
-			bodyText = RuntimeServices.op_Addition(bodyText, RuntimeServices.op_Addition(RuntimeServices.op_Addition("Freznal Power: ", frez.ToString()), "\n"));
-			bodyText = RuntimeServices.op_Addition(bodyText, RuntimeServices.op_Addition(RuntimeServices.op_Addition("Freznal Falloff: ", stren.ToString()), "\n"));
+			string bodyText = shadeName + "\n";
+			bodyText += "Diffuse: " + colDiffuse.ToString() + "\n";
+			bodyText += "Spec: " + colSpec.ToString() + "\n";
+			bodyText += "Flake: " + colFlake.ToString() + "\n";
+			bodyText += "Shininess: " + shiny.ToString() + "\n";
+			bodyText += "Gloss: " + gloss.ToString() + "\n";
+			bodyText += "Reflection Power: " + reflect.ToString() + "\n";
+			bodyText += "Freznal Power: " + frez.ToString() + "\n";
+			bodyText += "Freznal Falloff: " + stren.ToString() + "\n";
 			// The flag is set before the call, so the button label changes on the next pass.
 			sendingEmail = true;
 			// The subject carries the shade name. The body is the same text the clipboard copy
 			// produces.
-			if (iOS_PostToServices.SendMail(RuntimeServices.op_Addition("DorroTor P13 Paint Update : ", shadeName), new string[] { "Reviewer <reviewer@studio.example>", "Client <client@customer.example>" }, bodyText, null, null, null, null))
+			if (iOS_PostToServices.SendMail("DorroTor P13 Paint Update : " + shadeName, new string[] { "Reviewer <reviewer@studio.example>", "Client <client@customer.example>" }, bodyText, null, null, null, null))
 			{
 			}
 		}

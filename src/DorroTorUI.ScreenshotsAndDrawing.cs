@@ -1,10 +1,8 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 using System.Collections;
 using System.Collections.Generic;
 using Boo.Lang;
-using Boo.Lang.Runtime;
 
 public partial class DorroTorUI : MonoBehaviour
 {
@@ -279,7 +277,7 @@ public partial class DorroTorUI : MonoBehaviour
 				continue;
 			savingImageSilent = false;
 		}
-		if(RuntimeServices.EqualityOperator(helperScript, null))
+		if(helperScript == null)
 		{
 			yield break;
 		}
@@ -300,7 +298,7 @@ public partial class DorroTorUI : MonoBehaviour
 				continue;
 			savingImageSilent = false;
 		}
-		if(RuntimeServices.EqualityOperator(helperScript, null))
+		if(helperScript == null)
 		{
 			yield break;
 		}

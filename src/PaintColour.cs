@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -123,7 +122,7 @@ public class PaintColour
 
 	public virtual int HexToInt (char hexChar)
 	{
-		string a = RuntimeServices.op_Addition (string.Empty, hexChar).ToUpper ();
+		string a = hexChar.ToString ().ToUpper ();
 		int result;
 		if (a == "0") {
 			result = 0;
@@ -214,11 +213,7 @@ public class PaintColour
 		var secondHexB = GetHex ((int)Mathf.Round (b % 16));
 
 
-		this.hex = RuntimeServices.op_Addition (
-			RuntimeServices.op_Addition (
-				RuntimeServices.op_Addition (
-					RuntimeServices.op_Addition (
-						RuntimeServices.op_Addition (firstHexR, secondHexR), firstHexG), secondHexG), firstHexB), secondHexB);
+		this.hex = firstHexR + secondHexR + firstHexG + secondHexG + firstHexB + secondHexB;
 
 
 		hexS = this.hex;

@@ -1,5 +1,5 @@
-// Stand-in for the UnityScript runtime (Boo.Lang, Boo.Lang.Runtime, UnityScript.Lang) that the
-// decompiled scripts call. It is not served on NuGet; only the members the scripts use are here.
+// Stand-in for the UnityScript runtime (Boo.Lang, UnityScript.Lang) that the scripts call.
+// It is not served on NuGet; only the members the scripts use are here.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -53,29 +53,6 @@ namespace Boo.Lang
 			_state = state;
 			_current = default(T);
 			return true;
-		}
-	}
-}
-
-namespace Boo.Lang.Runtime
-{
-	public static class RuntimeServices
-	{
-		public static string op_Addition(string lhs, string rhs)
-		{
-			return lhs + rhs;
-		}
-
-		public static string op_Addition(string lhs, char rhs)
-		{
-			return lhs + rhs;
-		}
-
-		public static bool EqualityOperator(object lhs, object rhs)
-		{
-			if (lhs == null || rhs == null)
-				return lhs == rhs;
-			return lhs.Equals(rhs);
 		}
 	}
 }
