@@ -18,7 +18,7 @@ public partial class DorroTorUI : MonoBehaviour
 		{
 			// A black fill behind a white rect inset 4.6%, with the photo inset 5%, leaves a 0.4%
 			// white border.
-			GUI.DrawTextureWithTexCoords(new Rect((float) 0, (float) 0, w, h), buttonTextures, GetCoords("Black"));
+			GUI.DrawTextureWithTexCoords(new Rect(0f, 0f, w, h), buttonTextures, GetCoords("Black"));
 			GUI.DrawTextureWithTexCoords(new Rect(w * 0.046f, h * 0.046f, w * 0.908f, h * 0.908f), buttonTextures, GetCoords("White"));
 			if(screenshotImage != null)
 			{
@@ -32,17 +32,17 @@ public partial class DorroTorUI : MonoBehaviour
 			// The icons fan out from 135° to 90°, 45° and 0° while the radius grows from 1 to 1.8
 			// × width, for example 108 px for a 60 px button. GUI y grows downward, so 90° is
 			// straight below and 0° is to the right.
-			twitterRect = GetRadialFromRect(cameraRect, Mathf.Lerp((float) 1, cameraRect.width * 1.8f, takingScreenshotTime), Mathf.Lerp(135, 90, takingScreenshotTime));
-			facebookRect = GetRadialFromRect(cameraRect, Mathf.Lerp((float) 1, cameraRect.width * 1.8f, takingScreenshotTime), Mathf.Lerp(135, 45, takingScreenshotTime));
-			saveDiskRect = GetRadialFromRect(cameraRect, Mathf.Lerp((float) 1, cameraRect.width * 1.8f, takingScreenshotTime), Mathf.Lerp(135, 0, takingScreenshotTime));
+			twitterRect = GetRadialFromRect(cameraRect, Mathf.Lerp(1f, cameraRect.width * 1.8f, takingScreenshotTime), Mathf.Lerp(135, 90, takingScreenshotTime));
+			facebookRect = GetRadialFromRect(cameraRect, Mathf.Lerp(1f, cameraRect.width * 1.8f, takingScreenshotTime), Mathf.Lerp(135, 45, takingScreenshotTime));
+			saveDiskRect = GetRadialFromRect(cameraRect, Mathf.Lerp(1f, cameraRect.width * 1.8f, takingScreenshotTime), Mathf.Lerp(135, 0, takingScreenshotTime));
 			// The node dots sit on the same three angles at 0.75 and 1.05 × width, between the
 			// button and the icons.
-			screenshotNodeA = GetRadialFromRect(cameraRect, Mathf.Lerp((float) 1, cameraRect.width * 0.75f, takingScreenshotTime), Mathf.Lerp(135, 90, takingScreenshotTime));
-			screenshotNodeB = GetRadialFromRect(cameraRect, Mathf.Lerp((float) 1, cameraRect.width * 0.75f, takingScreenshotTime), Mathf.Lerp(135, 45, takingScreenshotTime));
-			screenshotNodeC = GetRadialFromRect(cameraRect, Mathf.Lerp((float) 1, cameraRect.width * 0.75f, takingScreenshotTime), Mathf.Lerp(135, 0, takingScreenshotTime));
-			screenshotNodeD = GetRadialFromRect(cameraRect, Mathf.Lerp((float) 1, cameraRect.width * 1.05f, takingScreenshotTime), Mathf.Lerp(135, 90, takingScreenshotTime));
-			screenshotNodeE = GetRadialFromRect(cameraRect, Mathf.Lerp((float) 1, cameraRect.width * 1.05f, takingScreenshotTime), Mathf.Lerp(135, 45, takingScreenshotTime));
-			screenshotNodeF = GetRadialFromRect(cameraRect, Mathf.Lerp((float) 1, cameraRect.width * 1.05f, takingScreenshotTime), Mathf.Lerp(135, 0, takingScreenshotTime));
+			screenshotNodeA = GetRadialFromRect(cameraRect, Mathf.Lerp(1f, cameraRect.width * 0.75f, takingScreenshotTime), Mathf.Lerp(135, 90, takingScreenshotTime));
+			screenshotNodeB = GetRadialFromRect(cameraRect, Mathf.Lerp(1f, cameraRect.width * 0.75f, takingScreenshotTime), Mathf.Lerp(135, 45, takingScreenshotTime));
+			screenshotNodeC = GetRadialFromRect(cameraRect, Mathf.Lerp(1f, cameraRect.width * 0.75f, takingScreenshotTime), Mathf.Lerp(135, 0, takingScreenshotTime));
+			screenshotNodeD = GetRadialFromRect(cameraRect, Mathf.Lerp(1f, cameraRect.width * 1.05f, takingScreenshotTime), Mathf.Lerp(135, 90, takingScreenshotTime));
+			screenshotNodeE = GetRadialFromRect(cameraRect, Mathf.Lerp(1f, cameraRect.width * 1.05f, takingScreenshotTime), Mathf.Lerp(135, 45, takingScreenshotTime));
+			screenshotNodeF = GetRadialFromRect(cameraRect, Mathf.Lerp(1f, cameraRect.width * 1.05f, takingScreenshotTime), Mathf.Lerp(135, 0, takingScreenshotTime));
 			float a = 0.5f;
 			// DrawTextureWithTexCoordsColor keeps the current GUI.color alpha, so setting
 			// GUI.color here is what draws the nodes at half opacity; line 51 restores full alpha
@@ -175,8 +175,8 @@ public partial class DorroTorUI : MonoBehaviour
 		{
 			// ignoreAlpha lets the lerped alpha cross-fade the grey and white backgrounds, while
 			// the icon tints from white to black.
-			DrawTextureWithTexCoordsColor(cameraRect, buttonTextures, GetCoords("ButtonGrey"), Color.Lerp(new Color((float) 1, (float) 1, (float) 1, (float) 1), new Color((float) 1, (float) 1, (float) 1, (float) 0), takingScreenshotTime), true);
-			DrawTextureWithTexCoordsColor(cameraRect, buttonTextures, GetCoords("ButtonWhite"), Color.Lerp(new Color((float) 1, (float) 1, (float) 1, (float) 0), Color.white, takingScreenshotTime), true);
+			DrawTextureWithTexCoordsColor(cameraRect, buttonTextures, GetCoords("ButtonGrey"), Color.Lerp(new Color(1f, 1f, 1f, 1f), new Color(1f, 1f, 1f, 0f), takingScreenshotTime), true);
+			DrawTextureWithTexCoordsColor(cameraRect, buttonTextures, GetCoords("ButtonWhite"), Color.Lerp(new Color(1f, 1f, 1f, 0f), Color.white, takingScreenshotTime), true);
 			DrawTextureWithTexCoordsColor(cameraRect, buttonTextures, GetCoords("Camera"), Color.Lerp(Color.white, Color.black, takingScreenshotTime));
 			if(GUI.Button(cameraRect, string.Empty, invisible))
 			{
@@ -218,7 +218,7 @@ public partial class DorroTorUI : MonoBehaviour
 		// including the GUI.
 		yield return new WaitForEndOfFrame();
 		screenshotImage = new Texture2D(Screen.width, Screen.height, TextureFormat.RGB24, true);
-		screenshotImage.ReadPixels(new Rect((float) 0, (float) 0, Screen.width, Screen.height), 0, 0, true);
+		screenshotImage.ReadPixels(new Rect(0f, 0f, Screen.width, Screen.height), 0, 0, true);
 		screenshotImage.Apply();
 		yield return new WaitForEndOfFrame();
 		ScreenshotManager.SetLastImage(screenshotImage);
@@ -327,9 +327,9 @@ public partial class DorroTorUI : MonoBehaviour
 		{
 			// blurTime moves at 2 per second, so a full fade takes 0.5 s. At 0.5, blurSize is 3.5
 			// and _BumpAmt is 22.5.
-			blurTime = Mathf.Clamp(blurTime + Time.deltaTime * 2f, (float) 0, (float) 1);
-			blur.blurSize = Mathf.Lerp((float) 0, (float) 7, blurTime);
-			cheapBlur.renderer.material.SetFloat("_BumpAmt", Mathf.Lerp((float) 0, (float) 45, blurTime));
+			blurTime = Mathf.Clamp(blurTime + Time.deltaTime * 2f, 0f, 1f);
+			blur.blurSize = Mathf.Lerp(0f, 7f, blurTime);
+			cheapBlur.renderer.material.SetFloat("_BumpAmt", Mathf.Lerp(0f, 45f, blurTime));
 			if(!(blurTime <= 0))
 			{
 				cheapBlur.SetActive(true);
@@ -337,9 +337,9 @@ public partial class DorroTorUI : MonoBehaviour
 		}
 		else
 		{
-			blurTime = Mathf.Clamp(blurTime - Time.deltaTime * 2f, (float) 0, (float) 1);
-			blur.blurSize = Mathf.Lerp((float) 0, (float) 7, blurTime);
-			cheapBlur.renderer.material.SetFloat("_BumpAmt", Mathf.Lerp((float) 0, (float) 45, blurTime));
+			blurTime = Mathf.Clamp(blurTime - Time.deltaTime * 2f, 0f, 1f);
+			blur.blurSize = Mathf.Lerp(0f, 7f, blurTime);
+			cheapBlur.renderer.material.SetFloat("_BumpAmt", Mathf.Lerp(0f, 45f, blurTime));
 			// cheapBlur is only switched off once the fade has fully reached zero.
 			if(!(blurTime > 0))
 			{
@@ -361,11 +361,11 @@ public partial class DorroTorUI : MonoBehaviour
 		// example, 3 reaches 0 after 0.6 s.
 		if(!(turntable_momemtum <= 0))
 		{
-			turntable_momemtum = Mathf.Clamp(turntable_momemtum - Time.deltaTime * 5f, (float) 0, (float) 3);
+			turntable_momemtum = Mathf.Clamp(turntable_momemtum - Time.deltaTime * 5f, 0f, 3f);
 		}
 		else if(!(turntable_momemtum >= 0))
 		{
-			turntable_momemtum = Mathf.Clamp(turntable_momemtum + Time.deltaTime * 5f, (float) - 3, (float) 0);
+			turntable_momemtum = Mathf.Clamp(turntable_momemtum + Time.deltaTime * 5f, -3f, 0f);
 		}
 		// Outside the editor only the first touch turns the table; the mouse is read in the editor
 		// only.
@@ -387,7 +387,7 @@ public partial class DorroTorUI : MonoBehaviour
 					{
 						// The axis is negated, so dragging right gives negative momentum. The
 						// result is clamped to ±3.
-						turntable_momemtum = Mathf.Clamp(turntable_momemtum - Input.GetAxis("Mouse X") * 3.5f, (float) - 3, (float) 3);
+						turntable_momemtum = Mathf.Clamp(turntable_momemtum - Input.GetAxis("Mouse X") * 3.5f, -3f, 3f);
 					}
 				}
 			}
@@ -407,13 +407,13 @@ public partial class DorroTorUI : MonoBehaviour
 			{
 				if(Input.GetTouch(0).position.x - turntable_lasttouch.x > w * 0.06f || turntable_lasttouch.x - Input.GetTouch(0).position.x > w * 0.06f)
 				{
-					turntable_momemtum = Mathf.Clamp(turntable_momemtum - Input.GetTouch(0).deltaPosition.x * 3.5f, (float) - 3, (float) 3);
+					turntable_momemtum = Mathf.Clamp(turntable_momemtum - Input.GetTouch(0).deltaPosition.x * 3.5f, -3f, 3f);
 				}
 			}
 		}
 		// Momentum is added per frame, not scaled by deltaTime, so the turn speed depends on frame
 		// rate.
-		float a = ClampRangeFloat(turnTable.transform.localEulerAngles.y + turntable_momemtum, (float) 0, (float) 360);
+		float a = ClampRangeFloat(turnTable.transform.localEulerAngles.y + turntable_momemtum, 0f, 360f);
 		Vector3 localEulerAngles = turnTable.transform.localEulerAngles;
 		localEulerAngles.y = a;
 		turnTable.transform.localEulerAngles = localEulerAngles;
@@ -503,7 +503,7 @@ public partial class DorroTorUI : MonoBehaviour
 	{
 		// This indexes Button values in declaration order; an index out of range throws. The
 		// value's name must match a case below.
-		return GetCoords(((IList) Enum.GetValues(typeof(Button)))[type].ToString());
+		return GetCoords(Enum.GetValues(typeof(Button)).GetValue(type).ToString());
 	}
 
 	public virtual Rect GetCoords(string type)
@@ -694,8 +694,8 @@ public partial class DorroTorUI : MonoBehaviour
 		}
 		// These are normalised texture coordinates with the origin at the bottom left. 0.125 is
 		// one eighth of the atlas, so (0.25, 0.875) is the top row, third column.
-		ButtonGreyCoords = new Rect((float) 0, 0.75f, 0.25f, 0.25f);
-		ButtonWhiteCoords = new Rect((float) 0, 0.5f, 0.25f, 0.25f);
+		ButtonGreyCoords = new Rect(0f, 0.75f, 0.25f, 0.25f);
+		ButtonWhiteCoords = new Rect(0f, 0.5f, 0.25f, 0.25f);
 		DorroTorCoords = new Rect(0.25f, 0.875f, 0.125f, 0.125f);
 		XrayCoords = new Rect(0.25f, 0.75f, 0.125f, 0.125f);
 		TrimCoords = new Rect(0.25f, 0.625f, 0.125f, 0.125f);
@@ -710,8 +710,8 @@ public partial class DorroTorUI : MonoBehaviour
 		ComCoords = new Rect(0.5f, 0.5f, 0.125f, 0.125f);
 		InfoCoords = new Rect(0.625f, 0.875f, 0.125f, 0.125f);
 		NodeCoords = new Rect(0.625f, 0.75f, 0.125f, 0.125f);
-		LogoCoords = new Rect((float) 0, (float) 0, 1f, 0.25f);
-		ColourCoords = new Rect((float) 0, 0.25f, 0.25f, 0.25f);
+		LogoCoords = new Rect(0f, 0f, 1f, 0.25f);
+		ColourCoords = new Rect(0f, 0.25f, 0.25f, 0.25f);
 		Wheel1Coords = new Rect(0.25f, 0.375f, 0.125f, 0.125f);
 		Wheel2Coords = new Rect(0.375f, 0.375f, 0.125f, 0.125f);
 		Wheel3Coords = new Rect(0.5f, 0.375f, 0.125f, 0.125f);

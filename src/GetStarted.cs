@@ -166,7 +166,7 @@ public class GetStarted : MonoBehaviour {
     public void OnGUI() {
         w = Screen.width;
         h = Screen.height;
-        a = (float)w/(float)h;
+        a = w/h;
 
         float alpha = 1f;
 
@@ -530,11 +530,11 @@ public class GetStarted : MonoBehaviour {
         // The bar height comes from the width, not the height, so it lines up with the web view
         // inset.
         webviewBarRect = new Rect(0, 0, w, w*0.06f);
-        si.DrawTextureWithTexCoordsColor(webviewBarRect, (Texture2D)buttonTextures, GetCoords("White"), Color.black);
+        si.DrawTextureWithTexCoordsColor(webviewBarRect, buttonTextures, GetCoords("White"), Color.black);
         GUI.DrawTextureWithTexCoords(new Rect(w*0.05f, w*0.01f, w*0.16f, w*0.04f), buttonTextures, GetCoords("Logo"));
         Rect btn = new Rect(w-w*0.08f, w*0.0025f, w*0.05f, w*0.05f);
-        si.DrawTextureWithTexCoordsColor(btn, (Texture2D)buttonTextures, GetCoords("ButtonWhite"), Color.white);
-        si.DrawTextureWithTexCoordsColor(btn, (Texture2D)buttonTextures, GetCoords("Close"), Color.black);  
+        si.DrawTextureWithTexCoordsColor(btn, buttonTextures, GetCoords("ButtonWhite"), Color.white);
+        si.DrawTextureWithTexCoordsColor(btn, buttonTextures, GetCoords("Close"), Color.black);  
         // The hit area is doubled around the same centre, which makes the small close icon easier
         // to tap.
         btn = UpsizeRect(btn, 2f);

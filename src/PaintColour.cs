@@ -92,9 +92,9 @@ public class PaintColour
 		hexS = hex;
 		// Needs at least six characters with no leading '#'. The high nibble comes first, for
 		// example "A0" gives 10*16+0=160.
-		var r = (int)(HexToInt (hex [1]) + HexToInt (hex [0]) * 16);
-		var g = (int)(HexToInt (hex [3]) + HexToInt (hex [2]) * 16);
-		var b = (int)(HexToInt (hex [5]) + HexToInt (hex [4]) * 16);
+		var r = HexToInt (hex [1]) + HexToInt (hex [0]) * 16;
+		var g = HexToInt (hex [3]) + HexToInt (hex [2]) * 16;
+		var b = HexToInt (hex [5]) + HexToInt (hex [4]) * 16;
 		rgb [0] = r;
 		rgb [1] = g;
 		rgb [2] = b;		
@@ -236,10 +236,8 @@ public class PaintColour
 		var cMax = Mathf.Max (Mathf.Max (r, g), b);		
 		var delta = cMax - cMin;
 		var computedV = cMax;
-		float computedH;
-		computedH = default (float);
-		float computedS;
-		computedS = default (float);
+		float computedH = 0;
+		float computedS = 0;
 //  h is handled at the bottom of the function
 		if (cMax == cMin) {
 			computedH = 0;
