@@ -43,12 +43,11 @@ public partial class DorroTorUI : MonoBehaviour
 			screenshotNodeD = GetRadialFromRect(cameraRect, Mathf.Lerp(1f, cameraRect.width * 1.05f, takingScreenshotTime), Mathf.Lerp(135, 90, takingScreenshotTime));
 			screenshotNodeE = GetRadialFromRect(cameraRect, Mathf.Lerp(1f, cameraRect.width * 1.05f, takingScreenshotTime), Mathf.Lerp(135, 45, takingScreenshotTime));
 			screenshotNodeF = GetRadialFromRect(cameraRect, Mathf.Lerp(1f, cameraRect.width * 1.05f, takingScreenshotTime), Mathf.Lerp(135, 0, takingScreenshotTime));
-			float a = 0.5f;
 			// DrawTextureWithTexCoordsColor keeps the current GUI.color alpha, so setting
-			// GUI.color here is what draws the nodes at half opacity; line 51 restores full alpha
+			// GUI.color here is what draws the nodes at half opacity; full alpha is restored below
 			// for the buttons.
 			Color color = GUI.color;
-			color.a = a;
+			color.a = 0.5f;
 			GUI.color = color;
 			DrawTextureWithTexCoordsColor(screenshotNodeA, buttonTextures, GetCoords("Node"), Color.white);
 			DrawTextureWithTexCoordsColor(screenshotNodeB, buttonTextures, GetCoords("Node"), Color.white);
@@ -56,10 +55,9 @@ public partial class DorroTorUI : MonoBehaviour
 			DrawTextureWithTexCoordsColor(screenshotNodeD, buttonTextures, GetCoords("Node"), Color.white);
 			DrawTextureWithTexCoordsColor(screenshotNodeE, buttonTextures, GetCoords("Node"), Color.white);
 			DrawTextureWithTexCoordsColor(screenshotNodeF, buttonTextures, GetCoords("Node"), Color.white);
-			a = 1f;
-			Color color2 = GUI.color;
-			color2.a = a;
-			GUI.color = color2;
+			color = GUI.color;
+			color.a = 1f;
+			GUI.color = color;
 			DrawTextureWithTexCoordsColor(twitterRect, buttonTextures, GetCoords("ButtonGrey"), Color.white);
 			GUI.DrawTextureWithTexCoords(twitterRect, buttonTextures, GetCoords("Twitter"));
 			// The hit area is enlarged only after the icon is drawn, so the icon keeps its size
@@ -413,9 +411,8 @@ public partial class DorroTorUI : MonoBehaviour
 		}
 		// Momentum is added per frame, not scaled by deltaTime, so the turn speed depends on frame
 		// rate.
-		float a = ClampRangeFloat(turnTable.transform.localEulerAngles.y + turntable_momemtum, 0f, 360f);
 		Vector3 localEulerAngles = turnTable.transform.localEulerAngles;
-		localEulerAngles.y = a;
+		localEulerAngles.y = ClampRangeFloat(localEulerAngles.y + turntable_momemtum, 0f, 360f);
 		turnTable.transform.localEulerAngles = localEulerAngles;
 	}
 
@@ -432,9 +429,8 @@ public partial class DorroTorUI : MonoBehaviour
 		GUI.color = color;
 		if(!ignoreAlpha)
 		{
-			float a = oldColor.a;
 			Color newColor = GUI.color;
-			newColor.a = a;
+			newColor.a = oldColor.a;
 			GUI.color = newColor;
 		}
 		GUI.DrawTextureWithTexCoords(rect, texture, coords);
@@ -445,9 +441,8 @@ public partial class DorroTorUI : MonoBehaviour
 	{
 		Color oldColor = GUI.color;
 		GUI.color = color;
-		float a = oldColor.a;
 		Color newColor = GUI.color;
-		newColor.a = a;
+		newColor.a = oldColor.a;
 		GUI.color = newColor;
 		GUI.Box(rect, string.Empty, style);
 		GUI.color = oldColor;
@@ -462,9 +457,8 @@ public partial class DorroTorUI : MonoBehaviour
 		}
 		Color oldColor = GUI.color;
 		GUI.color = color;
-		float a = oldColor.a;
 		Color newColor = GUI.color;
-		newColor.a = a;
+		newColor.a = oldColor.a;
 		GUI.color = newColor;
 		GUI.Label(rect, content, style);
 		GUI.color = oldColor;
@@ -508,152 +502,150 @@ public partial class DorroTorUI : MonoBehaviour
 
 	public virtual Rect GetCoords(string type)
 	{
-		Rect zeroRect;
-		zeroRect = default(Rect);
-		string a = type;
-		switch(a)
+		Rect coords = default(Rect);
+		switch(type)
 		{
 			case "ButtonGrey":
-				zeroRect = ButtonGreyCoords;
+				coords = ButtonGreyCoords;
 				break;
 			case "ButtonWhite":
-				zeroRect = ButtonWhiteCoords;
+				coords = ButtonWhiteCoords;
 				break;
 			case "DorroTor":
-				zeroRect = DorroTorCoords;
+				coords = DorroTorCoords;
 				break;
 			case "Xray":
-				zeroRect = XrayCoords;
+				coords = XrayCoords;
 				break;
 			case "Trim":
-				zeroRect = TrimCoords;
+				coords = TrimCoords;
 				break;
 			case "Wheels":
-				zeroRect = WheelsCoords;
+				coords = WheelsCoords;
 				break;
 			case "Calipers":
-				zeroRect = CalipersCoords;
+				coords = CalipersCoords;
 				break;
 			case "Paint":
-				zeroRect = PaintCoords;
+				coords = PaintCoords;
 				break;
 			case "Doors":
-				zeroRect = DoorsCoords;
+				coords = DoorsCoords;
 				break;
 			case "Airflow":
-				zeroRect = AirflowCoords;
+				coords = AirflowCoords;
 				break;
 			case "Info":
-				zeroRect = InfoCoords;
+				coords = InfoCoords;
 				break;
 			case "TC":
-				zeroRect = TCCoords;
+				coords = TCCoords;
 				break;
 			case "Locator":
-				zeroRect = LocatorCoords;
+				coords = LocatorCoords;
 				break;
 			case "Register":
-				zeroRect = RegisterCoords;
+				coords = RegisterCoords;
 				break;
 			case "Com":
-				zeroRect = ComCoords;
+				coords = ComCoords;
 				break;
 			case "Node":
-				zeroRect = NodeCoords;
+				coords = NodeCoords;
 				break;
 			case "Logo":
-				zeroRect = LogoCoords;
+				coords = LogoCoords;
 				break;
 			case "Colour":
-				zeroRect = ColourCoords;
+				coords = ColourCoords;
 				break;
 			case "Wheel1":
-				zeroRect = Wheel1Coords;
+				coords = Wheel1Coords;
 				break;
 			case "Wheel2":
-				zeroRect = Wheel2Coords;
+				coords = Wheel2Coords;
 				break;
 			case "Wheel3":
-				zeroRect = Wheel3Coords;
+				coords = Wheel3Coords;
 				break;
 			case "Hotspot":
-				zeroRect = HotspotCoords;
+				coords = HotspotCoords;
 				break;
 			case "Panel":
-				zeroRect = PanelCoords;
+				coords = PanelCoords;
 				break;
 			case "FlowSelect":
-				zeroRect = FlowSelectCoords;
+				coords = FlowSelectCoords;
 				break;
 			case "Minus":
-				zeroRect = MinusCoords;
+				coords = MinusCoords;
 				break;
 			case "Plus":
-				zeroRect = PlusCoords;
+				coords = PlusCoords;
 				break;
 			case "Camera":
-				zeroRect = CameraCoords;
+				coords = CameraCoords;
 				break;
 			case "Configure":
-				zeroRect = ConfigureCoords;
+				coords = ConfigureCoords;
 				break;
 			case "Close":
-				zeroRect = CloseCoords;
+				coords = CloseCoords;
 				break;
 			case "Disk":
-				zeroRect = DiskCoords;
+				coords = DiskCoords;
 				break;
 			case "Facebook":
-				zeroRect = FacebookCoords;
+				coords = FacebookCoords;
 				break;
 			case "Twitter":
-				zeroRect = TwitterCoords;
+				coords = TwitterCoords;
 				break;
 			case "Black":
-				zeroRect = BlackCoords;
+				coords = BlackCoords;
 				break;
 			case "White":
-				zeroRect = WhiteCoords;
+				coords = WhiteCoords;
 				break;
 			case "Silver":
-				zeroRect = SilverCoords;
+				coords = SilverCoords;
 				break;
 			case "Stealth":
-				zeroRect = StealthCoords;
+				coords = StealthCoords;
 				break;
 			case "Diamond":
-				zeroRect = DiamondCoords;
+				coords = DiamondCoords;
 				break;
 			case "Camo":
-				zeroRect = CamoCoords;
+				coords = CamoCoords;
 				break;
 			case "CarbonIcon":
-				zeroRect = CarbonIconCoords;
+				coords = CarbonIconCoords;
 				break;
 			case "Carbon":
-				zeroRect = CarbonCoords;
+				coords = CarbonCoords;
 				break;
 			case "NoCarbon":
-				zeroRect = NoCarbonCoords;
+				coords = NoCarbonCoords;
 				break;
 			case "InteriorBrown":
-				zeroRect = InteriorBrownCoords;
+				coords = InteriorBrownCoords;
 				break;
 			case "InteriorWhite":
-				zeroRect = InteriorWhiteCoords;
+				coords = InteriorWhiteCoords;
 				break;
 			case "InteriorRed":
-				zeroRect = InteriorRedCoords;
+				coords = InteriorRedCoords;
 				break;
 			case "InteriorBlack":
-				zeroRect = InteriorBlackCoords;
+				coords = InteriorBlackCoords;
 				break;
 			// An unknown name logs a message and returns an all-zero rect.
 			default:
 				print("Incorrect coords type.");
 				break;
 		}
-		return zeroRect;
+		return coords;
 	}
 
 	[System.Serializable]
@@ -741,21 +733,16 @@ public partial class DorroTorUI : MonoBehaviour
 		InteriorRedCoords = new Rect(0.875f, 0.25f, 0.125f, 0.125f);
 		InteriorBlackCoords = new Rect(0.75f, 0.375f, 0.125f, 0.125f);
 		DorroTorColours = new DorroTorColour();
-		Color[] array = DorroTorColours.ExteriorColours();
+		Color[] exteriorColours = DorroTorColours.ExteriorColours();
 		// There is one material per exterior colour. Each copies DorroTorPaint's properties and
 		// then overrides only _Color with the matching entry.
-		DorroTorColours.ExteriorColourChanges = new Material[array.Length];
-		int num = 0;
+		DorroTorColours.ExteriorColourChanges = new Material[exteriorColours.Length];
 		Material[] exteriorColourChanges = DorroTorColours.ExteriorColourChanges;
-		int num2 = 0;
-		int length = exteriorColourChanges.Length;
-		while(num2 < length)
+		for(int i = 0; i < exteriorColourChanges.Length; i++)
 		{
-			exteriorColourChanges[num2] = new Material(DorroTorPaint.shader);
-			exteriorColourChanges[num2].CopyPropertiesFromMaterial(DorroTorPaint);
-			exteriorColourChanges[num2].SetColor("_Color", array[num]);
-			num++;
-			num2++;
+			exteriorColourChanges[i] = new Material(DorroTorPaint.shader);
+			exteriorColourChanges[i].CopyPropertiesFromMaterial(DorroTorPaint);
+			exteriorColourChanges[i].SetColor("_Color", exteriorColours[i]);
 		}
 		discoverModePaintSelected = 5;
 		discoverModeCaliperSelected = 1;
