@@ -357,13 +357,13 @@ public partial class DorroTorUI : MonoBehaviour
 		}
 		// Momentum decays by 5 per second toward zero and is clamped so it never crosses zero. For
 		// example, 3 reaches 0 after 0.6 s.
-		if(!(turntable_momemtum <= 0))
+		if(!(turntable_momentum <= 0))
 		{
-			turntable_momemtum = Mathf.Clamp(turntable_momemtum - Time.deltaTime * 5f, 0f, 3f);
+			turntable_momentum = Mathf.Clamp(turntable_momentum - Time.deltaTime * 5f, 0f, 3f);
 		}
-		else if(!(turntable_momemtum >= 0))
+		else if(!(turntable_momentum >= 0))
 		{
-			turntable_momemtum = Mathf.Clamp(turntable_momemtum + Time.deltaTime * 5f, -3f, 0f);
+			turntable_momentum = Mathf.Clamp(turntable_momentum + Time.deltaTime * 5f, -3f, 0f);
 		}
 		// Outside the editor only the first touch turns the table; the mouse is read in the editor
 		// only.
@@ -385,7 +385,7 @@ public partial class DorroTorUI : MonoBehaviour
 					{
 						// The axis is negated, so dragging right gives negative momentum. The
 						// result is clamped to ±3.
-						turntable_momemtum = Mathf.Clamp(turntable_momemtum - Input.GetAxis("Mouse X") * 3.5f, -3f, 3f);
+						turntable_momentum = Mathf.Clamp(turntable_momentum - Input.GetAxis("Mouse X") * 3.5f, -3f, 3f);
 					}
 				}
 			}
@@ -405,14 +405,14 @@ public partial class DorroTorUI : MonoBehaviour
 			{
 				if(Input.GetTouch(0).position.x - turntable_lasttouch.x > w * 0.06f || turntable_lasttouch.x - Input.GetTouch(0).position.x > w * 0.06f)
 				{
-					turntable_momemtum = Mathf.Clamp(turntable_momemtum - Input.GetTouch(0).deltaPosition.x * 3.5f, -3f, 3f);
+					turntable_momentum = Mathf.Clamp(turntable_momentum - Input.GetTouch(0).deltaPosition.x * 3.5f, -3f, 3f);
 				}
 			}
 		}
 		// Momentum is added per frame, not scaled by deltaTime, so the turn speed depends on frame
 		// rate.
 		Vector3 localEulerAngles = turnTable.transform.localEulerAngles;
-		localEulerAngles.y = ClampRangeFloat(localEulerAngles.y + turntable_momemtum, 0f, 360f);
+		localEulerAngles.y = ClampRangeFloat(localEulerAngles.y + turntable_momentum, 0f, 360f);
 		turnTable.transform.localEulerAngles = localEulerAngles;
 	}
 

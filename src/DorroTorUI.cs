@@ -371,7 +371,7 @@ public partial class DorroTorUI : MonoBehaviour {
     private Vector3 turntable_starttouch;
     private Vector3 turntable_lasttouch;
     private bool turntable_startTouch;
-    private float turntable_momemtum;
+    private float turntable_momentum;
     private bool doneInitialBlend;
     [Header("CamoBlend")]
     public float intitalBlendTimeFromCamo = 2f;

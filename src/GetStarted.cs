@@ -190,10 +190,10 @@ public class GetStarted : MonoBehaviour {
         }
 
         // First rectangle coords
-        Rect rect1 = new Rect(w*0.264f, h*0.231f, w*0.472f, h*0.538f);
+        Rect panelRect = new Rect(w*0.264f, h*0.231f, w*0.472f, h*0.538f);
         // The outline is 12 pixels larger on every side than the white box, leaving a fixed-width
         // border at any resolution.
-        Rect r1outline = new Rect(w*0.264f-12, h*0.231f-12, w*0.472f+24, h*0.538f+24);
+        Rect panelOutlineRect = new Rect(w*0.264f-12, h*0.231f-12, w*0.472f+24, h*0.538f+24);
         // Title rect coords
         Rect titleRect = new Rect(w*0.3f, h*0.28f, w*0.4f, h*0.1f);
         // Main rect coords
@@ -203,13 +203,13 @@ public class GetStarted : MonoBehaviour {
         // Button 2 rect coords
         Rect button2Rect = new Rect(w*0.3f, h*0.66f, w*0.231f, h*0.052f); 
         // Orange square coords
-        Rect s_e1Rect1 = new Rect(w*0.3f, h*0.27f, w*0.3f, w/1024f);
+        Rect orangeLineRect = new Rect(w*0.3f, h*0.27f, w*0.3f, w/1024f);
         // Grey square coords
-        Rect s_e1Rect2 = new Rect(w*0.3f, h*0.41f, w*0.3f, w/1024f);
+        Rect greyLineRect = new Rect(w*0.3f, h*0.41f, w*0.3f, w/1024f);
         // Button width scale
-        float oxy = 0.7f;
+        float buttonWidthScale = 0.7f;
         // Button height scale
-        float boxy = 0.7f;
+        float buttonHeightScale = 0.7f;
 
         // This is set on every frame, so the alternative layout below runs only if this assignment
         // changes.
@@ -217,8 +217,8 @@ public class GetStarted : MonoBehaviour {
         // Use alternative coords when not on iPad
         if(!isiPad) {
             // First rectangle coords
-            rect1 = new Rect(w*0.164f, h*0.131f, w*0.672f, h*0.738f);
-            r1outline = new Rect(w*0.164f-12, h*0.131f-12, w*0.672f+24, h*0.738f+24);
+            panelRect = new Rect(w*0.164f, h*0.131f, w*0.672f, h*0.738f);
+            panelOutlineRect = new Rect(w*0.164f-12, h*0.131f-12, w*0.672f+24, h*0.738f+24);
             // Title rect coords
             titleRect = new Rect(w*0.2f, h*0.18f, w*0.6f, h*0.12f);
             // Main rect coords
@@ -228,13 +228,13 @@ public class GetStarted : MonoBehaviour {
             // Button 2 rect coords
             button2Rect = new Rect(w*0.55f, h*0.64f, w*0.25f, h*0.132f);
             // Orange square coords
-            s_e1Rect1 = new Rect(w*0.2f, h*0.17f, w*0.6f, w/1024f);
+            orangeLineRect = new Rect(w*0.2f, h*0.17f, w*0.6f, w/1024f);
             // Grey square coords
-            s_e1Rect2 = new Rect(w*0.2f, h*0.31f, w*0.6f, w/1024f);
+            greyLineRect = new Rect(w*0.2f, h*0.31f, w*0.6f, w/1024f);
             // Button width scale
-            oxy = 0.9f;
+            buttonWidthScale = 0.9f;
             // Button height scale
-            boxy = 1.0f;
+            buttonHeightScale = 1.0f;
         }
 
         // The styles are rebuilt from the skin here, so a change of language takes effect once
@@ -257,7 +257,7 @@ public class GetStarted : MonoBehaviour {
             }
             // One font size is fitted to the marker button's text and used for both buttons. The
             // 0.7 scales keep it inside the button with a margin.
-            buttonFontSize = si.CalculateIdealMaximumFontSize(buttonStyle, getTheMarkerContent, (button1Rect.width*oxy), (button1Rect.height*boxy), true);
+            buttonFontSize = si.CalculateIdealMaximumFontSize(buttonStyle, getTheMarkerContent, (button1Rect.width*buttonWidthScale), (button1Rect.height*buttonHeightScale), true);
             buttonStyle.fontSize = (int)buttonFontSize;
 
             started_update = false;
@@ -268,15 +268,15 @@ public class GetStarted : MonoBehaviour {
         } else {
             // MAIN CONTENT ///////////////////////////////////////////////////////////////
             // Box around main content
-            GUI.Box(r1outline, string.Empty, "border");
+            GUI.Box(panelOutlineRect, string.Empty, "border");
             // BG box for main content
-            GUI.Box(rect1, string.Empty, "white_box");
+            GUI.Box(panelRect, string.Empty, "white_box");
             // Title rect label
             si.DrawTextWithColour(titleRect, titleContent, titleStyle, si.mcorange);
             // Orange square
-            si.DrawBoxWithColour(s_e1Rect1, "white_box", si.mcorange);
+            si.DrawBoxWithColour(orangeLineRect, "white_box", si.mcorange);
             // Grey square
-            si.DrawBoxWithColour(s_e1Rect2, "white_box", si.dark_grey);
+            si.DrawBoxWithColour(greyLineRect, "white_box", si.dark_grey);
             // Main Rect label
             if (isMainScene) {
                 si.DrawTextWithColour(mainRect, textContentMain, textStyle, si.dark_grey);
