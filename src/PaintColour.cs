@@ -11,18 +11,11 @@ public class PaintColour
 {
 	public PaintColour ()
 	{
-		hex = "FFFFFF";
-		rgb = new int[3];
-		hsv = new int[3];
 		rgbI = new int[3];
 		hsvI = new int[3];
-		hexS = "FFFFFF";
-		rgbS = new string[3];
-		hsvS = new string[3];
+		// The starting state is white with HSV all zeros.
 		hex = "FFFFFF";
 		hexS = "FFFFFF";
-		// These overwrite the earlier assignments, so the starting state is white with HSV all
-		// zeros.
 		rgb = new int[] {255, 255, 255};
 		rgbS = new string[] {"255", "255", "255"};
 		hsv = new int[3];
@@ -122,73 +115,43 @@ public class PaintColour
 
 	public virtual int HexToInt (char hexChar)
 	{
-		string a = hexChar.ToString ().ToUpper ();
+		string digit = hexChar.ToString ().ToUpper ();
 		int result;
-		if (a == "0") {
+		if (digit == "0") {
 			result = 0;
+		} else if (digit == "1") {
+			result = 1;
+		} else if (digit == "2") {
+			result = 2;
+		} else if (digit == "3") {
+			result = 3;
+		} else if (digit == "4") {
+			result = 4;
+		} else if (digit == "5") {
+			result = 5;
+		} else if (digit == "6") {
+			result = 6;
+		} else if (digit == "7") {
+			result = 7;
+		} else if (digit == "8") {
+			result = 8;
+		} else if (digit == "9") {
+			result = 9;
+		} else if (digit == "A") {
+			result = 10;
+		} else if (digit == "B") {
+			result = 11;
+		} else if (digit == "C") {
+			result = 12;
+		} else if (digit == "D") {
+			result = 13;
+		} else if (digit == "E") {
+			result = 14;
+		} else if (digit == "F") {
+			result = 15;
 		} else {
-			if (a == "1") {
-				result = 1;
-			} else {
-				if (a == "2") {
-					result = 2;
-				} else {
-					if (a == "3") {
-						result = 3;
-					} else {
-						if (a == "4") {
-							result = 4;
-						} else {
-							if (a == "5") {
-								result = 5;
-							} else {
-								if (a == "6") {
-									result = 6;
-								} else {
-									if (a == "7") {
-										result = 7;
-									} else {
-										if (a == "8") {
-											result = 8;
-										} else {
-											if (a == "9") {
-												result = 9;
-											} else {
-												if (a == "A") {
-													result = 10;
-												} else {
-													if (a == "B") {
-														result = 11;
-													} else {
-														if (a == "C") {
-															result = 12;
-														} else {
-															if (a == "D") {
-																result = 13;
-															} else {
-																if (a == "E") {
-																	result = 14;
-																} else {
-																	if (a == "F") {
-																		result = 15;
-																	} else {
-																		// Any character that is not a hex digit reads as 0.
-																		result = 0;
-																	}
-																}
-															}
-														}
-													}
-												}
-											}
-										}
-									}
-								}
-							}
-						}
-					}
-				}
-			}
+			// Any character that is not a hex digit reads as 0.
+			result = 0;
 		}
 		return result;
 	}
@@ -256,7 +219,7 @@ public class PaintColour
 				}
 			}
 		}
-		if (!(computedH >= 0)) {
+		if (computedH < 0) {
 			computedH = computedH + 360;
 		}
 
