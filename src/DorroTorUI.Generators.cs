@@ -384,7 +384,7 @@ public partial class DorroTorUI : MonoBehaviour
 						timeout -= Time.deltaTime;
 						// When the 3 second limit passes the saving flag is forced off, so sharing
 						// goes ahead with whatever lastImagePath holds.
-						if (!(timeout >= 0))
+						if (timeout < 0)
 							owner.savingImageSilent = false;
 						break;
 					default:
@@ -431,7 +431,7 @@ public partial class DorroTorUI : MonoBehaviour
 						break;
 					case 2:
 						timeout -= Time.deltaTime;
-						if (!(timeout >= 0))
+						if (timeout < 0)
 							owner.savingImageSilent = false;
 						break;
 					default:

@@ -285,24 +285,24 @@ public partial class DorroTorUI : MonoBehaviour
 
 						// Up and left count as "up" (next colour). Down and right count as "down"
 						// (previous colour).
-						if (!(Input.mousePosition.y <= lastTouch.y) && lastTouchDir == 1)
+						if (Input.mousePosition.y > lastTouch.y && lastTouchDir == 1)
 						{
 							dorrotorDeepPaintSwitchDirectionUp = true;
 							// Mathf.Lerp clamps its t, so progress stays in 0..1 however far the
 							// pointer goes.
 							dorrotorDeepPaintSwitchTime = Mathf.Lerp(0, 1, (Input.mousePosition.y - lastTouch.y) / swipePower);
 						}
-						else if (!(Input.mousePosition.y >= lastTouch.y) && lastTouchDir == 1)
+						else if (Input.mousePosition.y < lastTouch.y && lastTouchDir == 1)
 						{
 							dorrotorDeepPaintSwitchDirectionUp = false;
 							dorrotorDeepPaintSwitchTime = Mathf.Lerp(0, 1, (lastTouch.y - Input.mousePosition.y) / swipePower);
 						}
-						else if (!(Input.mousePosition.x <= lastTouch.x) && lastTouchDir == 2)
+						else if (Input.mousePosition.x > lastTouch.x && lastTouchDir == 2)
 						{
 							dorrotorDeepPaintSwitchDirectionUp = false;
 							dorrotorDeepPaintSwitchTime = Mathf.Lerp(0, 1, (Input.mousePosition.x - lastTouch.x) / swipePower);
 						}
-						else if (!(Input.mousePosition.x >= lastTouch.x) && lastTouchDir == 2)
+						else if (Input.mousePosition.x < lastTouch.x && lastTouchDir == 2)
 						{
 							dorrotorDeepPaintSwitchDirectionUp = true;
 							dorrotorDeepPaintSwitchTime = Mathf.Lerp(0, 1, (lastTouch.x - Input.mousePosition.x) / swipePower);
@@ -388,22 +388,22 @@ public partial class DorroTorUI : MonoBehaviour
 						else if (!(Input.mousePosition.x >= lastTouch.x - (h * .01f)))
 							lastTouchDir = 2;
 
-					if (!(Input.mousePosition.y <= lastTouch.y) && lastTouchDir == 1)
+					if (Input.mousePosition.y > lastTouch.y && lastTouchDir == 1)
 					{
 						dorrotorDeepPaintSwitchDirectionUp = true;
 						dorrotorDeepPaintSwitchTime = Mathf.Lerp(0, 1, (Input.GetTouch(0).position.y - lastTouch.y) / swipePower);
 					}
-					else if (!(Input.mousePosition.y >= lastTouch.y) && lastTouchDir == 1)
+					else if (Input.mousePosition.y < lastTouch.y && lastTouchDir == 1)
 					{
 						dorrotorDeepPaintSwitchDirectionUp = false;
 						dorrotorDeepPaintSwitchTime = Mathf.Lerp(0, 1, (lastTouch.y - Input.GetTouch(0).position.y) / swipePower);
 					}
-					else if (!(Input.mousePosition.x <= lastTouch.x) && lastTouchDir == 2)
+					else if (Input.mousePosition.x > lastTouch.x && lastTouchDir == 2)
 					{
 						dorrotorDeepPaintSwitchDirectionUp = false;
 						dorrotorDeepPaintSwitchTime = Mathf.Lerp(0, 1, (Input.GetTouch(0).position.x - lastTouch.x) / swipePower);
 					}
-					else if (!(Input.mousePosition.x >= lastTouch.x) && lastTouchDir == 2)
+					else if (Input.mousePosition.x < lastTouch.x && lastTouchDir == 2)
 					{
 						dorrotorDeepPaintSwitchDirectionUp = true;
 						dorrotorDeepPaintSwitchTime = Mathf.Lerp(0, 1, (lastTouch.x - Input.GetTouch(0).position.x) / swipePower);

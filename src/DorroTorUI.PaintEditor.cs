@@ -302,11 +302,11 @@ public partial class DorroTorUI : MonoBehaviour
 	{
 		float nr = ((max - min) + 1);
 		// The negated comparisons let NaN take both branches; it then reaches Mathf.Clamp.
-		if (!(c >= min))
+		if (c < min)
 		{
 			c = c + nr;
 		}
-		if (!(c <= max))
+		if (c > max)
 		{
 			c = c - nr;
 		}
@@ -318,11 +318,11 @@ public partial class DorroTorUI : MonoBehaviour
 	/// </summary>
 	public virtual float ClampAngle(float angle, float min, float max)
 	{
-		if (!(angle >= -360))
+		if (angle < -360)
 		{
 			angle = angle + 360;
 		}
-		if (!(angle <= 360))
+		if (angle > 360)
 		{
 			angle = angle - 360;
 		}

@@ -14,7 +14,7 @@ public partial class DorroTorUI : MonoBehaviour
 		cameraRect.x = Mathf.Lerp(cameraRect.x, cameraRect.x + w * 0.04f, takingScreenshotTime);
 		cameraRect.y = Mathf.Lerp(cameraRect.y, cameraRect.y + w * 0.04f, takingScreenshotTime);
 		saveImagePostRect = new Rect(w * 0.26f, h * 0.44f, w * 0.48f, h * 0.12f);
-		if(!(takingScreenshotTime <= 0))
+		if(takingScreenshotTime > 0)
 		{
 			// A black fill behind a white rect inset 4.6%, with the photo inset 5%, leaves a 0.4%
 			// white border.
@@ -328,7 +328,7 @@ public partial class DorroTorUI : MonoBehaviour
 			blurTime = Mathf.Clamp(blurTime + Time.deltaTime * 2f, 0f, 1f);
 			blur.blurSize = Mathf.Lerp(0f, 7f, blurTime);
 			cheapBlur.renderer.material.SetFloat("_BumpAmt", Mathf.Lerp(0f, 45f, blurTime));
-			if(!(blurTime <= 0))
+			if(blurTime > 0)
 			{
 				cheapBlur.SetActive(true);
 			}
@@ -357,11 +357,11 @@ public partial class DorroTorUI : MonoBehaviour
 		}
 		// Momentum decays by 5 per second toward zero and is clamped so it never crosses zero. For
 		// example, 3 reaches 0 after 0.6 s.
-		if(!(turntable_momentum <= 0))
+		if(turntable_momentum > 0)
 		{
 			turntable_momentum = Mathf.Clamp(turntable_momentum - Time.deltaTime * 5f, 0f, 3f);
 		}
-		else if(!(turntable_momentum >= 0))
+		else if(turntable_momentum < 0)
 		{
 			turntable_momentum = Mathf.Clamp(turntable_momentum + Time.deltaTime * 5f, -3f, 0f);
 		}
