@@ -185,9 +185,9 @@ public partial class DorroTorUI : MonoBehaviour
     /// </summary>
     public void SetCaliperMaterial(int id)
     {
-        Material[] b = caliper.GetComponent<Renderer>().materials;
-        b[caliperMaterialID] = caliperMaterials[id];
-        caliper.GetComponent<Renderer>().materials = b;
+        Material[] materials = caliper.GetComponent<Renderer>().materials;
+        materials[caliperMaterialID] = caliperMaterials[id];
+        caliper.GetComponent<Renderer>().materials = materials;
     }
 
 

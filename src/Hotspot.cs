@@ -37,7 +37,7 @@ public class Hotspot
 	public GameObject glow;
 	public GameObject glowCollider;
 	/// <summary>
-	/// The fields below look like runtime glow and proximity state, not authored data.
+	/// The fields below drive the glow: scale is set in the scene, the rest while the app runs.
 	/// </summary>
 	public bool scale;
 	public bool canTrigger;

@@ -11,7 +11,7 @@ public class WheelOption
 	public GameObject wheelsHubBack;
 	public Texture2D wheelsAO;
 	/// <summary>
-	/// A value of -1 appears to mean that no ID is assigned.
+	/// A negative ID, -1 by default, means the wheel has no such material slot.
 	/// </summary>
 	public int wheelsFrontHubID = -1;
 	public int wheelsFrontAID = -1;
