@@ -39,15 +39,15 @@ public partial class DorroTorUI : MonoBehaviour
 				{
 					// GUI.color carries over to every later GUI draw, so each branch sets alpha
 					// explicitly rather than relying on the previous pair's value.
-					var _ref = GUI.color;
-					_ref.a = 1f;
-					GUI.color = _ref;
+					var colour = GUI.color;
+					colour.a = 1f;
+					GUI.color = colour;
 				}
 				else
 				{
-					var _ref1 = GUI.color;
-					_ref1.a = 0.5f;
-					GUI.color = _ref1;
+					var colour = GUI.color;
+					colour.a = 0.5f;
+					GUI.color = colour;
 				}
 				GUI.DrawTextureWithTexCoords(dorrotorNodeA, buttonTextures, GetCoords("Node"));
 				GUI.DrawTextureWithTexCoords(dorrotorNodeB, buttonTextures, GetCoords("Node"));
@@ -58,15 +58,15 @@ public partial class DorroTorUI : MonoBehaviour
 		{
 			if (activeNodes[1])
 			{
-				var _ref2 = GUI.color;
-				_ref2.a = 1f;
-				GUI.color = _ref2;
+				var colour = GUI.color;
+				colour.a = 1f;
+				GUI.color = colour;
 			}
 			else
 			{
-				var _ref3 = GUI.color;
-				_ref3.a = 0.5f;
-				GUI.color = _ref3;
+				var colour = GUI.color;
+				colour.a = 0.5f;
+				GUI.color = colour;
 			}
 			GUI.DrawTextureWithTexCoords(dorrotorNodeC, buttonTextures, GetCoords("Node"));
 			GUI.DrawTextureWithTexCoords(dorrotorNodeD, buttonTextures, GetCoords("Node"));
@@ -76,15 +76,15 @@ public partial class DorroTorUI : MonoBehaviour
 		{
 			if (activeNodes[2])
 			{
-				var _ref4 = GUI.color;
-				_ref4.a = 1f;
-				GUI.color = _ref4;
+				var colour = GUI.color;
+				colour.a = 1f;
+				GUI.color = colour;
 			}
 			else
 			{
-				var _ref5 = GUI.color;
-				_ref5.a = 0.5f;
-				GUI.color = _ref5;
+				var colour = GUI.color;
+				colour.a = 0.5f;
+				GUI.color = colour;
 			}
 			GUI.DrawTextureWithTexCoords(dorrotorNodeE, buttonTextures, GetCoords("Node"));
 			GUI.DrawTextureWithTexCoords(dorrotorNodeF, buttonTextures, GetCoords("Node"));
@@ -94,15 +94,15 @@ public partial class DorroTorUI : MonoBehaviour
 		{
 			if (activeNodes[3])
 			{
-				var _ref6 = GUI.color;
-				_ref6.a = 1f;
-				GUI.color = _ref6;
+				var colour = GUI.color;
+				colour.a = 1f;
+				GUI.color = colour;
 			}
 			else
 			{
-				var _ref7 = GUI.color;
-				_ref7.a = 0.5f;
-				GUI.color = _ref7;
+				var colour = GUI.color;
+				colour.a = 0.5f;
+				GUI.color = colour;
 			}
 			GUI.DrawTextureWithTexCoords(dorrotorNodeG, buttonTextures, GetCoords("Node"));
 			GUI.DrawTextureWithTexCoords(dorrotorNodeH, buttonTextures, GetCoords("Node"));
@@ -112,15 +112,15 @@ public partial class DorroTorUI : MonoBehaviour
 		{
 			if (activeNodes[4])
 			{
-				var _ref8 = GUI.color;
-				_ref8.a = 1f;
-				GUI.color = _ref8;
+				var colour = GUI.color;
+				colour.a = 1f;
+				GUI.color = colour;
 			}
 			else
 			{
-				var _ref9 = GUI.color;
-				_ref9.a = 0.5f;
-				GUI.color = _ref9;
+				var colour = GUI.color;
+				colour.a = 0.5f;
+				GUI.color = colour;
 			}
 			GUI.DrawTextureWithTexCoords(dorrotorNodeI, buttonTextures, GetCoords("Node"));
 			GUI.DrawTextureWithTexCoords(dorrotorNodeJ, buttonTextures, GetCoords("Node"));
@@ -130,15 +130,15 @@ public partial class DorroTorUI : MonoBehaviour
 		{
 			if (activeNodes[5])
 			{
-				var _ref10 = GUI.color;
-				_ref10.a = 1f;
-				GUI.color = _ref10;
+				var colour = GUI.color;
+				colour.a = 1f;
+				GUI.color = colour;
 			}
 			else
 			{
-				var _ref11 = GUI.color;
-				_ref11.a = 0.5f;
-				GUI.color = _ref11;
+				var colour = GUI.color;
+				colour.a = 0.5f;
+				GUI.color = colour;
 			}
 			GUI.DrawTextureWithTexCoords(dorrotorNodeK, buttonTextures, GetCoords("Node"));
 			GUI.DrawTextureWithTexCoords(dorrotorNodeL, buttonTextures, GetCoords("Node"));
@@ -163,15 +163,15 @@ public partial class DorroTorUI : MonoBehaviour
 			{
 				if (activeNodes[6])
 				{
-					var _ref12 = GUI.color;
-					_ref12.a = 1f;
-					GUI.color = _ref12;
+					var colour = GUI.color;
+					colour.a = 1f;
+					GUI.color = colour;
 				}
 				else
 				{
-					var _ref13 = GUI.color;
-					_ref13.a = 0.5f;
-					GUI.color = _ref13;
+					var colour = GUI.color;
+					colour.a = 0.5f;
+					GUI.color = colour;
 				}
 				GUI.DrawTextureWithTexCoords(dorrotorNodeM, buttonTextures, GetCoords("Node"));
 				GUI.DrawTextureWithTexCoords(dorrotorNodeN, buttonTextures, GetCoords("Node"));
@@ -182,24 +182,24 @@ public partial class DorroTorUI : MonoBehaviour
 		{
 			if (activeNodes[7])
 			{
-				var _ref14 = GUI.color;
-				_ref14.a = 1f;
-				GUI.color = _ref14;
+				var colour = GUI.color;
+				colour.a = 1f;
+				GUI.color = colour;
 			}
 			else
 			{
-				var _ref15 = GUI.color;
-				_ref15.a = 0.5f;
-				GUI.color = _ref15;
+				var colour = GUI.color;
+				colour.a = 0.5f;
+				GUI.color = colour;
 			}
 			GUI.DrawTextureWithTexCoords(dorrotorNodeO, buttonTextures, GetCoords("Node"));
 			GUI.DrawTextureWithTexCoords(dorrotorNodeP, buttonTextures, GetCoords("Node"));
 		}
 
 		// Reset alpha to 1 so the buttons are not drawn at the alpha left by the last node pair.
-		var _ref16 = GUI.color;
-		_ref16.a = 1f;
-		GUI.color = _ref16;
+		var resetColour = GUI.color;
+		resetColour.a = 1f;
+		GUI.color = resetColour;
 
 		// Buttons are drawn after all nodes so they sit on top, and they use the same visibility
 		// window as their pairs.
@@ -655,10 +655,9 @@ public partial class DorroTorUI : MonoBehaviour
 			{
 				if (child.wheelsFront)
 				{
-					Material[] front = new Material[child.wheelsFront.GetComponent<Renderer>().materials.Length];
 					// Renderer.materials returns a copy, so the edits below take effect only when
 					// the array is assigned back to the renderer.
-					front = child.wheelsFront.GetComponent<Renderer>().materials;
+					Material[] front = child.wheelsFront.GetComponent<Renderer>().materials;
 					// A negative ID marks a slot that this wheel mesh does not have.
 					if (child.wheelsFrontAID >= 0)
 					{
@@ -687,8 +686,7 @@ public partial class DorroTorUI : MonoBehaviour
 				}
 				if (child.wheelsBack)
 				{
-					Material[] back = new Material[child.wheelsBack.GetComponent<Renderer>().materials.Length];
-					back = child.wheelsBack.GetComponent<Renderer>().materials;
+					Material[] back = child.wheelsBack.GetComponent<Renderer>().materials;
 					if (child.wheelsBackAID >= 0)
 					{
 						back[child.wheelsBackAID] = wheelMaterialA;

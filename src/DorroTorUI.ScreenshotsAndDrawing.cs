@@ -104,7 +104,7 @@ public partial class DorroTorUI : MonoBehaviour
 				takingScreenshot = false;
 				// A destroyed texture tests false here and at line 25 through Unity's object
 				// equality, so the photo stops drawing.
-				if((bool) screenshotImage)
+				if(screenshotImage)
 				{
 					Destroy(screenshotImage);
 				}
@@ -185,7 +185,7 @@ public partial class DorroTorUI : MonoBehaviour
 				{
 					preScreenshot = false;
 					takingScreenshot = false;
-					if((bool) screenshotImage)
+					if(screenshotImage)
 					{
 						Destroy(screenshotImage);
 					}
@@ -206,7 +206,7 @@ public partial class DorroTorUI : MonoBehaviour
 		{
 			yield break;
 		}
-		if((bool) screenshotImage)
+		if(screenshotImage)
 		{
 			Destroy(screenshotImage);
 		}
@@ -418,7 +418,7 @@ public partial class DorroTorUI : MonoBehaviour
 
 	public virtual void DrawTextureWithTexCoordsColor(Rect rect, Texture2D texture, Rect coords, Color color)
 	{
-		this.DrawTextureWithTexCoordsColor(rect, texture, coords, color, false);
+		DrawTextureWithTexCoordsColor(rect, texture, coords, color, false);
 	}
 
 	public virtual void DrawTextureWithTexCoordsColor(Rect rect, Texture2D texture, Rect coords, Color color, bool ignoreAlpha)
