@@ -4,8 +4,29 @@ using System.Collections.Generic;
 
 public partial class DorroTorUI : MonoBehaviour
 {
-	internal sealed partial class SetCarpaintColourGenerator : Boo.Lang.GenericGenerator<WaitForEndOfFrame>
+	[System.Serializable]
+	internal sealed class SetCarpaintColourGenerator : Boo.Lang.GenericGenerator<WaitForEndOfFrame>
 	{
+		internal int paintColourID;
+		internal bool skip;
+		internal bool carryOn;
+		internal DorroTorUI owner;
+		/// <summary>
+		/// This holds the arguments; each GetEnumerator call builds a new Enumerator from them, so
+		/// every enumeration starts fresh.
+		/// </summary>
+		public SetCarpaintColourGenerator(int paintColourID, bool skip, bool carryOn, DorroTorUI owner)
+		{
+			this.paintColourID = paintColourID;
+			this.skip = skip;
+			this.carryOn = carryOn;
+			this.owner = owner;
+		}
+
+		public override IEnumerator<WaitForEndOfFrame> GetEnumerator()
+		{
+			return new Enumerator(paintColourID, skip, carryOn, owner);
+		}
 		[System.Serializable]
 		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForEndOfFrame>, System.Collections.IEnumerator
 		{

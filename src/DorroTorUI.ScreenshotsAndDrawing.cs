@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
-using Boo.Lang;
 
 public partial class DorroTorUI : MonoBehaviour
 {
@@ -489,8 +487,7 @@ public partial class DorroTorUI : MonoBehaviour
 
 	public virtual Vector2 GetRadial(float originX, float originY, float radius, float angle)
 	{
-		// 0.017453292 is π/180, converting degrees to radians.
-		return new Vector2(radius * Mathf.Cos(angle * 0.017453292f) + originX, radius * Mathf.Sin(angle * 0.017453292f) + originY);
+		return new Vector2(radius * Mathf.Cos(angle * Mathf.Deg2Rad) + originX, radius * Mathf.Sin(angle * Mathf.Deg2Rad) + originY);
 	}
 
 	public virtual Rect GetCoords(int type)
@@ -646,31 +643,6 @@ public partial class DorroTorUI : MonoBehaviour
 				break;
 		}
 		return coords;
-	}
-
-	[System.Serializable]
-	internal sealed partial class SetCarpaintColourGenerator : GenericGenerator<WaitForEndOfFrame>
-	{
-		internal int paintColourID;
-		internal bool skip;
-		internal bool carryOn;
-		internal DorroTorUI owner;
-		/// <summary>
-		/// This holds the arguments; each GetEnumerator call builds a new Enumerator from them, so every
-		/// enumeration starts fresh.
-		/// </summary>
-		public SetCarpaintColourGenerator(int paintColourID, bool skip, bool carryOn, DorroTorUI owner)
-		{
-			this.paintColourID = paintColourID;
-			this.skip = skip;
-			this.carryOn = carryOn;
-			this.owner = owner;
-		}
-
-		public override IEnumerator<WaitForEndOfFrame> GetEnumerator()
-		{
-			return new Enumerator(paintColourID, skip, carryOn, owner);
-		}
 	}
 
 	public virtual void SetupTextures()
