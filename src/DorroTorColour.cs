@@ -33,7 +33,7 @@ public class DorroTorColour
 	public Color Silver = new Color(201f / 255f, 201f / 255f, 201f / 255f, 1);
 	public Color Camo = new Color(255f / 255f, 255f / 255f, 255f / 255f, 1);
 	/// <summary>
-	/// Matches the length of ExteriorColours, ExteriorPaints and ExterionColourNames.
+	/// Matches the length of ExteriorColours, ExteriorPaints and ExteriorColourNames.
 	/// </summary>
 	public int count = 10;
 	/// <summary>
@@ -94,7 +94,7 @@ public class DorroTorColour
 	/// <returns>The colours.</returns>
 	public virtual Color[] ExteriorColours ()
 	{
-		// Index order must match ExteriorPaints and ExterionColourNames, for example index 7 is
+		// Index order must match ExteriorPaints and ExteriorColourNames, for example index 7 is
 		// Onyx in all three.
 		Color[] returnArray = new Color[10]; 
 		
@@ -137,7 +137,7 @@ public class DorroTorColour
 	/// Exterior colour names.
 	/// </summary>
 	/// <returns>The names.</returns>
-	public virtual string[] ExterionColourNames ()
+	public virtual string[] ExteriorColourNames ()
 	{
 		// Order must match ExteriorColours.
 		string[] returnArray = new string[10]; 

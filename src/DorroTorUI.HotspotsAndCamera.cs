@@ -220,7 +220,7 @@ public partial class DorroTorUI : MonoBehaviour
 	// SET TITLE OF DISPLAY LABEL
 	public virtual void SetDisplayTitleFromColour ( int color )
 	{
-		string[] colorNames = DorroTorColours.ExterionColourNames();
+		string[] colorNames = DorroTorColours.ExteriorColourNames();
 		// The colour index must be within the range of the names array, or an index exception is
 		// thrown.
 		SetDisplayTitle(colorNames[color]);

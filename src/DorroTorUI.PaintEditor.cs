@@ -32,7 +32,7 @@ public partial class DorroTorUI : MonoBehaviour
 			// Nothing else is drawn or written to the material while the panel is closed.
 			return;
 		}
-		string[] names = DorroTorColours.ExterionColourNames();
+		string[] names = DorroTorColours.ExteriorColourNames();
 		Color[] eColours = DorroTorColours.ExteriorColours();
 		// The panel covers the lower half of the screen height from x = 0.6w, with a translucent
 		// backing.

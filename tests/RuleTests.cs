@@ -41,11 +41,11 @@ public class RuleTests
 	{
 		DorroTorColour colours = new DorroTorColour();
 		Assert.Equal(colours.count, colours.ExteriorColours().Length);
-		Assert.Equal(colours.count, colours.ExterionColourNames().Length);
+		Assert.Equal(colours.count, colours.ExteriorColourNames().Length);
 		Assert.Equal(colours.count, colours.ExteriorPaints().Length);
-		Assert.Equal("Onyx", colours.ExterionColourNames()[7]);
+		Assert.Equal("Onyx", colours.ExteriorColourNames()[7]);
 		Assert.Equal(colours.Onyx, colours.ExteriorColours()[7]);
-		Assert.Equal("Ventura Orange", colours.ExterionColourNames()[9]);
+		Assert.Equal("Ventura Orange", colours.ExteriorColourNames()[9]);
 		Assert.Equal(colours.VenturaOrange, colours.ExteriorColours()[9]);
 		Assert.Equal(colours.caliperCount, colours.CaliperColourNames().Length);
 		Assert.Equal("Polished", colours.CaliperColourNames()[4]);
