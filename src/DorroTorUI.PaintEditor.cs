@@ -197,9 +197,9 @@ public partial class DorroTorUI : MonoBehaviour
 		DrawTextureWithTexCoordsColor(frezFalloffRect, buttonTextures, GetCoords("White"), Color.black);
 		GUI.Label(frezFalloffRect, "Freznal Falloff:" + DorroTorColours.ExteriorColourChanges[discoverModePaintSelected].GetFloat("_FrezFalloff").ToString("f2"));
 		frezFalloffRect.y = frezFalloffRect.y + (h * 0.05f);
-		float frezFeloffValue = DorroTorColours.ExteriorColourChanges[discoverModePaintSelected].GetFloat("_FrezFalloff");
-		frezFeloffValue = GUI.HorizontalSlider(frezFalloffRect, frezFeloffValue, 0f, 10f);
-		DorroTorColours.ExteriorColourChanges[discoverModePaintSelected].SetFloat("_FrezFalloff", frezFeloffValue);
+		float frezFalloffValue = DorroTorColours.ExteriorColourChanges[discoverModePaintSelected].GetFloat("_FrezFalloff");
+		frezFalloffValue = GUI.HorizontalSlider(frezFalloffRect, frezFalloffValue, 0f, 10f);
+		DorroTorColours.ExteriorColourChanges[discoverModePaintSelected].SetFloat("_FrezFalloff", frezFalloffValue);
 		// This copy runs after every edit, so the clipboard and email values read from
 		// DorroTorPaint match what this pass just set.
 		DorroTorPaint.CopyPropertiesFromMaterial(DorroTorColours.ExteriorColourChanges[discoverModePaintSelected]);
